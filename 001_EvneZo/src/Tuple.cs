@@ -1,0 +1,26 @@
+/*
+ * An immutable pair of values, with a static Create that infers both type arguments from its
+ * arguments.
+ */
+namespace EvneZo
+{
+	internal class Tuple<T1, T2>
+	{
+		public T1 Item1 { get; private set; }
+		public T2 Item2 { get; private set; }
+
+		public Tuple(T1 item1, T2 item2)
+		{
+			Item1 = item1;
+			Item2 = item2;
+		}
+	}
+
+	internal static class Tuple
+	{
+		internal static Tuple<T1, T2> Create<T1, T2>(T1 item1, T2 item2)
+		{
+			return new Tuple<T1, T2>(item1, item2);
+		}
+	}
+}

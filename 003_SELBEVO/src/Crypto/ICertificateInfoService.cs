@@ -1,0 +1,10 @@
+/*
+ * Supplies certificate details as an ICertificateInfo object on request.
+ */
+namespace SELBEVO.Crypto
+{
+    public interface ICertificateInfoService
+    {
+        ICertificateInfo GetCertificateInfo();
+    }
+}
