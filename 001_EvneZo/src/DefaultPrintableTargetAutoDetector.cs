@@ -12,7 +12,7 @@ namespace EvneZo
         {
             if (printable == null)
                 return null;
-            return printable.IsCii() ? Target.MedicationCII : Target.MedicationNonCII;
+            return printable.IsCii() ? Target.CiiPrescription : Target.NrmPrescription;
         }
     }
 }

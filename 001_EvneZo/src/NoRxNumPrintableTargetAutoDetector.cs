@@ -19,7 +19,7 @@ namespace EvneZo
 
         private static Templates.Target? GetOrderForSignatureTarget(IPrintable printable)
         {
-            return (printable.IsCii()) ? Templates.Target.OrderForSignatureCII : Templates.Target.OrderForSignatureNonCII;
+            return (printable.IsCii()) ? Templates.Target.CiiOrderForSignature : Templates.Target.NrmOrderForSignature;
         }
     }
 }

@@ -76,15 +76,15 @@ namespace SELBEVO
         }
 
         /// <summary>
-        /// Releases the COM user and session on both paths, including the finalizer path where
-        /// disposing is false; the flag turns a second call into a no-op.
+        /// Releases the user and session, where they are COM objects, on both paths, including the
+        /// finalizer path where disposing is false; the flag turns a second call into a no-op.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
             if (!disposedValue)
             {
-                Marshal.ReleaseComObject(user);
-                Marshal.ReleaseComObject(session);
+                if (user != null && Marshal.IsComObject(user)) Marshal.ReleaseComObject(user);
+                if (session != null && Marshal.IsComObject(session)) Marshal.ReleaseComObject(session);
                 session = null;
                 user = null;
                 disposedValue = true;

@@ -26,6 +26,15 @@ namespace EvneZo.Printing
     }
 
     /// <summary>
+    /// Setting value read per target for the preselected template; a null TemplateName means that
+    /// target has no default template.
+    /// </summary>
+    public class DefaultTemplateEntryParameter
+    {
+        public string TemplateName { get; set; }
+    }
+
+    /// <summary>
     /// Setting read once in Execute to seed the multiple-orders-per-page choice shown in the
     /// dialog.
     /// </summary>

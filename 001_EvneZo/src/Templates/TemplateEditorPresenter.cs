@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using EvneZo.Mapping;
 using EvneZo.Serialization;
-using EvneZo.UserInterface;
 using EvneZo.Validation;
 using System.Windows.Forms;
 using System.IO;

@@ -2,7 +2,6 @@
  * Wraps a CSS_User.ICSS_User as IUser, forwarding its handle, name and key checks.
  */
 using SELBEVO.Common;
-using VistaDataProvider;
 
 namespace SELBEVO.Core
 {
