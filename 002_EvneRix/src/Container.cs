@@ -3,8 +3,8 @@
  * CSS_ServerClass, and the user service looked up through that session. Register must run before
  * any Resolve, because nothing is registered until then. It wraps the COM user in User, registers
  * the container itself as IContainer so pickers can resolve their own views, and maps each service
- * interface to its implementation. Dispose releases both COM references once, guarded by
- * disposedValue.
+ * interface to its implementation. Dispose releases both references once, where they are COM
+ * objects, guarded by disposedValue.
  */
 using System;
 using TinyIoC;
@@ -90,10 +90,10 @@ namespace EvneRix
         {
             if (!disposedValue)
             {
-                // Releases the COM references taken in the constructor and in Register;
-                // disposedValue turns any later Dispose or finalizer call into a no-op.
-                Marshal.ReleaseComObject(this.user);
-                Marshal.ReleaseComObject(this.session);
+                // Releases the references taken in the constructor and in Register, where they are
+                // COM objects; disposedValue turns any later Dispose or finalizer call into a no-op.
+                if (this.user != null && Marshal.IsComObject(this.user)) Marshal.ReleaseComObject(this.user);
+                if (this.session != null && Marshal.IsComObject(this.session)) Marshal.ReleaseComObject(this.session);
                 this.session = null;
                 this.user = null;
                 disposedValue = true;

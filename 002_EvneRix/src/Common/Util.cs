@@ -19,7 +19,7 @@ namespace EvneRix.Common
         /// Returns the first non-inherited attribute of type T on the property, or null when there
         /// is none. The loop always returns on its first pass.
         /// </summary>
-        public static T GetPropertyAttribute<T>(PropertyInfo prop) where T : class
+        public static T GetPropertyAttribute<T>(this PropertyInfo prop) where T : class
         {
             object[] attributes = prop.GetCustomAttributes(typeof(T), false);
             for (int i = 0; i < attributes.Length; i++)

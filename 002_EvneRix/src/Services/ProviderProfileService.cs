@@ -372,7 +372,7 @@ namespace EvneRix.Services
         {
             try
             {
-                int enabled = access.Enabled.Value ? 1 : 0;
+                int enabled = access.Enabled.Value.Value ? 1 : 0;
                 // Sends provider, acting user, facility and enabled flag as one caret-joined
                 // string, such as "123^45^6^1" to enable. Enabled must hold a value, because a
                 // null one throws inside the try and is reported like a failed call.
