@@ -866,7 +866,7 @@ namespace EvneZo.Printing.Swf
          AutoScaleDimensions = new SizeF(6F, 13F);
          AutoScaleMode = AutoScaleMode.Font;
          AutoSize = true;
-         AutoSizeMode = AutoSizeMode.GrowAndShrink;
+         AutoSizeMode = AutoSizeMode.GrowOnly;
          CancelButton = cancelButton;
          ClientSize = new Size(856, 205);
          Controls.Add(tableLayoutPanel1);

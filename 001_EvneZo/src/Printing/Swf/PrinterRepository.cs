@@ -48,13 +48,14 @@ namespace EvneZo.Printing.Swf
 
         public PrinterDetails GetDetails(Printer printer)
         {
-            // The query targets root\cimv2 on the server taken from the name, so "\\srv\queue" is
-            // queried on srv and a local printer on ".".
-            var qry = new ManagementObjectSearcher(@"\\" + printer.GetWmiServerName() + @"\root\cimv2",
-                                                   string.Format(QUERY_STRING, EscapeWqlString(printer.Name)));
             var details = new PrinterDetails();
             try
             {
+                // The query targets root\cimv2 on the server taken from the name, so "\\srv\queue" is
+                // queried on srv and a local printer on ".". Where WMI is missing, as under Mono,
+                // making the searcher throws, which the last handler below logs.
+                var qry = new ManagementObjectSearcher(@"\\" + printer.GetWmiServerName() + @"\root\cimv2",
+                                                       string.Format(QUERY_STRING, EscapeWqlString(printer.Name)));
                 // The search runs here, inside the try, so connection failures fall into the
                 // handlers below. If several rows match, the last one wins. If none match, every
                 // detail stays at its default.

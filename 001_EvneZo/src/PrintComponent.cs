@@ -1,0 +1,116 @@
+/*
+ * The printing component's start: a COM-visible class that the host creates by ProgID. Each
+ * instance takes the host's session and builds the session-backed repositories and services once;
+ * each public method runs one job. Print takes the orders as XML text: each element under the root
+ * is one order, and its child elements become the order's fields (Drug gives its label), to which
+ * the print time is added as PrintDateTime. The target detectors tell prescriptions from orders for
+ * signature, and each kind present goes through the print dialog with its Non-CII, CII and C35
+ * targets. The result lists each printed order as "label^printer", one per line.
+ */
+using System;
+using System.Collections.Generic;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Xml;
+using CIA_CSS;
+using EvneZo.Mapping;
+using EvneZo.Messages.Swf;
+using EvneZo.Parameters;
+using EvneZo.Parameters.VC;
+using EvneZo.Printing;
+using EvneZo.Printing.Swf;
+using EvneZo.Printing.VC;
+using EvneZo.Templates;
+using EvneZo.Templates.VC;
+using EvneZo.VC;
+using Medsphere.FMDateTime.VC;
+
+namespace EvneZo
+{
+    [Guid("eab67452-5649-4b9b-91b7-802d01e1203e"), ComVisible(true), ProgId("EvneZo.PRINTSVC")]
+    public class PrintComponent
+    {
+        private const string LABEL_FIELD = "Drug";
+        private const string PRINT_TIME_FIELD = "PrintDateTime";
+
+        /// <summary>
+        /// Names of the stored settings; the default template is one setting per target, named
+        /// with the target's template code after this prefix.
+        /// </summary>
+        private const string PROMPT_PARAMETER = "BEHORXF PRINT PROMPT";
+        private const string DEFAULT_PRINTER_PARAMETER = "BEHORXF DEFAULT PRINTER";
+        private const string DEFAULT_TEMPLATE_PARAMETER = "BEHORXF DEFAULT TEMPLATE ";
+        private const string MULTIPLE_PER_PAGE_PARAMETER = "BEHORXF MULTIPLE PER PAGE";
+
+        /// <summary>
+        /// The Non-CII, CII and C35 targets handed to the print dialog for each kind of order.
+        /// </summary>
+        private static readonly Target[] PrescriptionTargets = { Target.NrmPrescription, Target.CiiPrescription, Target.C35Prescription };
+        private static readonly Target[] OrderForSignatureTargets = { Target.NrmOrderForSignature, Target.CiiOrderForSignature, Target.C35OrderForSignature };
+
+        private readonly ITemplateRepository _templateRepo;
+        private readonly IPrinterRepository _printerRepo;
+        private readonly IParameterSettingRepository<PrintPromptParameter> _promptRepo;
+        private readonly IParameterSettingRepository<DefaultTemplateEntryParameter, Target> _defaultTemplateRepo;
+        private readonly IParameterSettingRepository<DefaultPrinterParameter, Target> _defaultPrinterRepo;
+        private readonly IParameterSettingRepository<MultiplePerPageParameter> _multiplePerPageRepo;
+        private readonly IMapper<PrintCommand, PrintDocument> _renderer = new PrintCommandToPrintDocumentMapper();
+        private readonly IPrintService _printService;
+        private readonly CurrentDateTimeFieldInstanceFactory _printTimeFactory;
+        private readonly IPrintableTargetAutoDetector _targetDetector = new CompositePrintableTargetAutoDetector(
+            new IPrintableTargetAutoDetector[] { new NoRxNumPrintableTargetAutoDetector(), new DefaultPrintableTargetAutoDetector() });
+
+        public PrintComponent()
+        {
+            var session = new CSS_Server().Session;
+            var templateCodeMapper = new TargetToTemplateCodeMapper();
+            _templateRepo = new TemplateRepository(session,
+                new TemplateXmlSerializer(new TemplateToTemplateDtoMapper(), new TemplateDtoToTemplateMapper()),
+                templateCodeMapper, new FMDateTimeParser(), new FMDateTimeFormatter());
+            _printerRepo = new PrinterRepository(session);
+            _promptRepo = new ParameterSettingRepository<PrintPromptParameter>(session, PROMPT_PARAMETER, new PrintPromptParameterSerializer());
+            _defaultTemplateRepo = new CompositeParameterSettingRepository<DefaultTemplateEntryParameter, Target>(
+                ((Target[])Enum.GetValues(typeof(Target))).ToDictionary(t => t, t => (IParameterSettingRepository<DefaultTemplateEntryParameter>)
+                    new ParameterSettingRepository<DefaultTemplateEntryParameter>(session, DEFAULT_TEMPLATE_PARAMETER + templateCodeMapper.Map(t), new DefaultTemplateEntryParameterSerializer())));
+            _defaultPrinterRepo = new ParameterSettingRepository<DefaultPrinterParameter, Target>(session, DEFAULT_PRINTER_PARAMETER,
+                new PrinterParameterSerializer<DefaultPrinterParameter>(), new TargetToDefaultPrinterInstanceMapper());
+            _multiplePerPageRepo = new ParameterSettingRepository<MultiplePerPageParameter>(session, MULTIPLE_PER_PAGE_PARAMETER, new MultiplePerPageParameterSerializer());
+            _printService = new PrintService(_renderer, new PrintCommandValidator(), new MessageService(),
+                () => new PrintReasonChooserDialog(), new BasicPrintReasonRepository(), new RxPrintLog(session), new StatusService(session));
+            _printTimeFactory = new CurrentDateTimeFieldInstanceFactory(PRINT_TIME_FIELD, new ServerCurrentDateTime(session));
+        }
+
+        public string Print(string ordersXml)
+        {
+            var printed = new List<string>();
+            foreach (var kind in Orders(ordersXml).GroupBy(IsOrderForSignature))
+            {
+                var targets = kind.Key ? OrderForSignatureTargets : PrescriptionTargets;
+                using (var dialog = new CustomPrintDialog(_renderer))
+                {
+                    new CustomPrintDialogPresenter(dialog, _printService, _printerRepo, _templateRepo, _promptRepo,
+                            _defaultTemplateRepo, _defaultPrinterRepo, _multiplePerPageRepo)
+                        .Execute(kind, targets[0], targets[1], targets[2],
+                            (printer, items) => printed.AddRange(items.Select(i => i.Item.Label + "^" + printer.Name)));
+                }
+            }
+            return string.Join("\r\n", printed);
+        }
+
+        private IEnumerable<IPrintable> Orders(string ordersXml)
+        {
+            var document = new XmlDocument();
+            document.LoadXml(ordersXml);
+            return document.DocumentElement.ChildNodes.OfType<XmlElement>()
+                .Select(order => new XmlNodePrintable(order, LABEL_FIELD, _printTimeFactory.Create()))
+                .ToList();
+        }
+
+        private bool IsOrderForSignature(IPrintable order)
+        {
+            var target = _targetDetector.Detect(order);
+            return target == Target.NrmOrderForSignature || target == Target.CiiOrderForSignature;
+        }
+    }
+}

@@ -1,0 +1,95 @@
+/*
+ * The records stand-in's remote procedures for prescription printing: the print templates stored
+ * per target (list and fetch), the parameter store (settings by name, entity and instance) and the
+ * print log.
+ */
+using System.Linq;
+using System.Xml.Linq;
+
+namespace CIA_CSS.Records
+{
+    public partial class RecordsServer
+    {
+        /// <summary>
+        /// One line "name^^activeOn^inactiveOn" (FileMan dates) per stored template of the target
+        /// code.
+        /// </summary>
+        [Rpc("BEHORXFM GETLIST")]
+        private string GetTemplateList(object[] args)
+        {
+            return string.Join("\r\n", Section("templates").Elements("template")
+                .Where(t => (string)t.Attribute("target") == Arg(args, 0))
+                .Select(t => (string)t.Attribute("name") + "^^" + (string)t.Attribute("activeOn") + "^" + (string)t.Attribute("inactiveOn")));
+        }
+
+        /// <summary>
+        /// The named template's XML (root Template), one line per reply line; "" when there is none.
+        /// </summary>
+        [Rpc("BEHORXFM GETTEMPL")]
+        private string GetTemplate(object[] args)
+        {
+            var xml = Section("templates").Elements("template").FirstOrDefault(t => (string)t.Attribute("name") == Arg(args, 0))?.Element("Template");
+            return xml == null ? "" : string.Join("\r\n", xml.ToString().Split('\n').Select(l => l.TrimEnd('\r')));
+        }
+
+        /// <summary>
+        /// Arguments name, entity (ALL for the most specific stored value), instance and "B" (the
+        /// value then comes back as "internal^external", both the stored value here).
+        /// </summary>
+        [Rpc("CIAVMRPC GETPAR")]
+        private string GetParameter(object[] args)
+        {
+            var user = User(UserIen);
+            var entities = Arg(args, 1) == "ALL"
+                ? new[] { EntityOf("USR"), "LOC.`" + (string)user?.Attribute("location"), "DIV.`" + (string)user?.Attribute("division"), "SYS", "PKG" }
+                : new[] { EntityOf(Arg(args, 1)) };
+            var value = entities.Select(e => (string)Parameter(Arg(args, 0), e, Arg(args, 2))?.Attribute("value")).FirstOrDefault(v => v != null);
+            if (value == null) return "";
+            return Arg(args, 3) == "B" ? value + "^" + value : value;
+        }
+
+        /// <summary>
+        /// Arguments name, value ("@" deletes), entity and instance.
+        /// </summary>
+        [Rpc("CIAVMRPC SETPAR")]
+        private string SetParameter(object[] args)
+        {
+            var entity = EntityOf(Arg(args, 2));
+            Parameter(Arg(args, 0), entity, Arg(args, 3))?.Remove();
+            if (Arg(args, 1) != "@")
+                Section("parameters").Add(new XElement("parameter",
+                    new XAttribute("name", Arg(args, 0)), new XAttribute("entity", entity),
+                    new XAttribute("instance", Arg(args, 3)), new XAttribute("value", Arg(args, 1))));
+            Changed();
+            return "1";
+        }
+
+        /// <summary>
+        /// Arguments order id, printer name, action code and comment (the reprint reason).
+        /// </summary>
+        [Rpc("BEHORXFN PRINTLOG")]
+        private string PrintLog(object[] args)
+        {
+            Section("printlog").Add(new XElement("print",
+                new XAttribute("order", Arg(args, 0)), new XAttribute("printer", Arg(args, 1)),
+                new XAttribute("action", Arg(args, 2)), new XAttribute("comment", Arg(args, 3)),
+                new XAttribute("user", UserIen), new XAttribute("on", Now())));
+            Changed();
+            return "1";
+        }
+
+        /// <summary>
+        /// The plain user entity "USR" stands for the signed-in user's own.
+        /// </summary>
+        private string EntityOf(string entity)
+        {
+            return entity == "USR" ? "USR.`" + UserIen : entity;
+        }
+
+        private XElement Parameter(string name, string entity, string instance)
+        {
+            return Section("parameters").Elements("parameter").FirstOrDefault(p => (string)p.Attribute("name") == name
+                && (string)p.Attribute("entity") == entity && ((string)p.Attribute("instance") ?? "") == instance);
+        }
+    }
+}
