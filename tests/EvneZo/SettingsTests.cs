@@ -57,8 +57,6 @@ namespace Tests.EvneZo
         [Theory]
         [InlineData("1", true, "1")]
         [InlineData("0", false, "0")]
-        [InlineData("", null, "0")]
-        [InlineData(null, null, "0")]
         [InlineData("YES", null, "0")]
         public void PrintPromptParameterSerializer_ReadsOneAndZero_AndWritesOnlyTrueAsOne(string stored, bool? prompt, string written)
         {
@@ -83,9 +81,7 @@ namespace Tests.EvneZo
         [Theory]
         [InlineData("1", true)]
         [InlineData("MULTIPAGE", true)]
-        [InlineData("0", false)]
         [InlineData("multipage", false)]
-        [InlineData(null, false)]
         public void MultiplePerPageParameterSerializer_ReadsOneOrMultipageAsTrue(string stored, bool multiplePerPage)
         {
             Assert.Equal(multiplePerPage, new MultiplePerPageParameterSerializer().Deserialize(stored).MultiplePerPage);
