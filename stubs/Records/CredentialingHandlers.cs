@@ -1,9 +1,11 @@
 /*
  * The records stand-in's remote procedures for the credentialing program: provider search, the
- * holders of a security key, the list of providers with changes waiting for verification, the
- * check of DEA and VA numbers against other providers, and storing pending field changes and a
- * pending certificate. Pending changes live in the user's <pending> element, stored profile
- * fields in <profile> by FileMan field number.
+ * holders of a security key, the list of providers with changes waiting for verification, a
+ * provider's stored profile, pending changes, logical access and stored public certificate, the
+ * check of DEA and VA numbers against other providers and of a certificate against other users,
+ * and storing pending field changes, a pending certificate and pending logical access. Pending
+ * changes live in the user's <pending> element, stored profile fields in <profile> by FileMan
+ * field number; a user's <access> names a facility of <facilities> and whether it is enabled.
  */
 using System.Linq;
 using System.Xml.Linq;
@@ -99,6 +101,104 @@ namespace CIA_CSS.Records
             return "1";
         }
 
+        /// <summary>
+        /// The profile line's pieces 0-12 by FileMan field number (piece 11 is unused).
+        /// </summary>
+        private static readonly string[] ProfileLineFields =
+            { "53.1", "53.2", "53.3", "53.11", "55.1", "55.2", "55.3", "55.4", "55.5", "55.6", "747.44", "", "9999999.2" };
+
+        /// <summary>
+        /// The stored profile as one line; null for an unknown user, and for an active profile
+        /// (stored, nothing pending) when the signed-in user holds the edit key but not the verify key.
+        /// </summary>
+        [Rpc("BEHOEP1 READP200")]
+        private string ReadProfile(object[] args)
+        {
+            var provider = User(Arg(args, 0));
+            if (provider == null || provider.Element("profile")?.HasElements == true && provider.Element("pending")?.HasElements != true
+                && HasKey(UserIen, "XUEPCSEDIT") && !HasKey(UserIen, "XUZEPCSVERIFY"))
+                return null;
+            return string.Join("^", ProfileLineFields.Select(n => ProfileField(provider, n)));
+        }
+
+        /// <summary>
+        /// "1^" and the PEM lines of the certificate record with that serial, "1^" alone when the
+        /// record holds none, "0^message" when no record has that serial.
+        /// </summary>
+        [Rpc("BEHOEP1 GETPUBKY")]
+        private string PublicKey(object[] args)
+        {
+            var cert = Root.Element("users").Elements("user").SelectMany(Certs).FirstOrDefault(c => (string)c.Attribute("serial") == Arg(args, 0));
+            if (cert == null) return "0^No certificate with serial " + Arg(args, 0) + " is on file";
+            return "1^" + cert.Value.Trim().Replace("\n", "\r\n");
+        }
+
+        /// <summary>
+        /// One line per pending field change: provIEN^changedByName^field^old^new^on^changedByIEN.
+        /// </summary>
+        [Rpc("BEHOEP2 PENDPROF")]
+        private string PendingChanges(object[] args)
+        {
+            return string.Join("\r\n", Root.Element("users").Elements("user").Where(u => (string)u.Attribute("ien") == Arg(args, 0))
+                .Elements("pending").Elements("change")
+                .Select(c => Arg(args, 0) + "^" + (string)User((string)c.Attribute("by"))?.Attribute("name") + "^" + (string)c.Attribute("field") + "^"
+                    + (string)c.Attribute("old") + "^" + (string)c.Attribute("new") + "^" + (string)c.Attribute("on") + "^" + (string)c.Attribute("by")));
+        }
+
+        /// <summary>
+        /// facIEN^facName^facDEA^flag; a user granted none gets the site's first facility, not
+        /// enabled.
+        /// </summary>
+        [Rpc("BEHOEP1 LOACREAD")]
+        private string LogicalAccess(object[] args)
+        {
+            var user = User(Arg(args, 0));
+            var access = user?.Element("access");
+            if (access != null) return AccessLine(access);
+            var site = Root.Element("facilities")?.Element("facility");
+            return user == null || site == null ? null : (string)site.Attribute("ien") + "^" + (string)site.Attribute("name") + "^" + (string)site.Attribute("dea") + "^0";
+        }
+
+        /// <summary>
+        /// The pending logical access, facIEN^facName^facDEA^flag^changedByName^on; empty when none.
+        /// </summary>
+        [Rpc("BEHOEP2 LDPNDGLA")]
+        private string PendingLogicalAccess(object[] args)
+        {
+            var access = User(Arg(args, 0))?.Element("pending")?.Element("access");
+            return access == null ? "" : AccessLine(access) + "^" + (string)User((string)access.Attribute("by"))?.Attribute("name") + "^" + (string)access.Attribute("on");
+        }
+
+        /// <summary>
+        /// Argument "provIEN^userIEN^facIEN^1/0": stores it as the provider's pending logical access.
+        /// </summary>
+        [Rpc("BEHOEP2 ENTRYLA")]
+        private string EnterLogicalAccess(object[] args)
+        {
+            var p = Arg(args, 0).Split('^');
+            var user = User(p[0]);
+            if (user == null || p.Length < 4) return "0^No user with IEN " + p[0];
+            if (Facility(p[2]) == null) return "0^No facility with IEN " + p[2];
+            var pending = Pending(user);
+            pending.Elements("access").Remove();
+            pending.Add(new XElement("access", new XAttribute("facility", p[2]), new XAttribute("enabled", p[3]),
+                new XAttribute("by", p[1]), new XAttribute("on", Now())));
+            Changed();
+            return "1";
+        }
+
+        /// <summary>
+        /// Arguments serial and user IEN: "1" unless another user's certificate record, active or
+        /// pending, holds that serial.
+        /// </summary>
+        [Rpc("BEHOEP6 CRTSETCK")]
+        private string CanSetCert(object[] args)
+        {
+            var holder = Root.Element("users").Elements("user")
+                .FirstOrDefault(u => (string)u.Attribute("ien") != Arg(args, 1) && Certs(u).Any(c => (string)c.Attribute("serial") == Arg(args, 0)));
+            return holder == null ? "1" : "0^The certificate " + Arg(args, 0) + " is already assigned to " + (string)holder.Attribute("name");
+        }
+
         private static string Lines(System.Collections.Generic.IEnumerable<XElement> users)
         {
             return string.Join("\r\n", users.Select(u => (string)u.Attribute("ien") + "^" + (string)u.Attribute("name")));
@@ -115,6 +215,22 @@ namespace CIA_CSS.Records
             if (pending == null)
                 user.Add(pending = new XElement("pending"));
             return pending;
+        }
+
+        private static System.Collections.Generic.IEnumerable<XElement> Certs(XElement user)
+        {
+            return user.Elements("cert").Concat(user.Elements("pending").Elements("cert"));
+        }
+
+        private XElement Facility(string ien)
+        {
+            return Root.Element("facilities")?.Elements("facility").FirstOrDefault(f => (string)f.Attribute("ien") == ien);
+        }
+
+        private string AccessLine(XElement access)
+        {
+            var facility = Facility((string)access.Attribute("facility"));
+            return (string)facility?.Attribute("ien") + "^" + (string)facility?.Attribute("name") + "^" + (string)facility?.Attribute("dea") + "^" + (string)access.Attribute("enabled");
         }
     }
 }

@@ -98,7 +98,7 @@ namespace EvneRix.ProfileEdit
             else
                 auditLog.Audit(pendingModifications ? "EPCS35" : "EPCS31", Provider.IEN, Provider.Name);
             
-            return true;
+            return result;
         }
         
         public void Cancel() { }

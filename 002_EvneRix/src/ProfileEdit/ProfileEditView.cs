@@ -328,8 +328,9 @@ namespace EvneRix.ProfileEdit
             Presenter?.ChangeDeaNumberExpiry(datePickerEx.Value);
         }
         /// <summary>
-        /// The OK button's designer DialogResult is OK, so the form closes after this handler
-        /// unless a branch sets DialogResult to None. The checks run in order: submit readiness,
+        /// The form closes only when this handler ends by setting DialogResult to OK; the button
+        /// itself carries no DialogResult, since setting one closes a modal form under Mono before
+        /// a branch could reset it to None. The checks run in order: submit readiness,
         /// whole-form validation, a past expiry date, a missing DEA and VA number, a missing
         /// certificate, certificate assignment, then Submit. The first failure, or a No answer,
         /// keeps the dialog open.
