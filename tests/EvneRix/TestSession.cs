@@ -16,6 +16,11 @@ namespace Tests.EvneRix
     {
         public List<string> Shown { get; } = new List<string>();
 
+        /// <summary>
+        /// What every question is answered.
+        /// </summary>
+        public QuestionResponse Answer { get; set; } = QuestionResponse.No;
+
         public void Info(string message, string title = null) => Shown.Add(message);
 
         public void Warn(string message, string title = null) => Shown.Add(message);
@@ -25,7 +30,7 @@ namespace Tests.EvneRix
         public QuestionResponse AskUser(QuestionType type, string message, string title = null)
         {
             Shown.Add(message);
-            return QuestionResponse.No;
+            return Answer;
         }
     }
 

@@ -1,0 +1,242 @@
+/*
+ * Editing a provider's profile: the modal edit dialog with its presenter and the real services on
+ * the stand-in session, as the dialog service joins them; then the rules it rests on: the field
+ * validators and the name distance used when verifying a certificate name.
+ */
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using EvneRix;
+using EvneRix.Common;
+using EvneRix.Controls;
+using EvneRix.Core;
+using EvneRix.Models;
+using EvneRix.ProfileEdit;
+using EvneRix.Validators;
+using Xunit;
+
+namespace Tests.EvneRix
+{
+    public class ProfileEditTests
+    {
+        private static T Find<T>(Form view, string name) where T : Control => (T)view.Controls.Find(name, true).Single();
+
+        /// <summary>
+        /// Opens the dialog for the provider modally, as the dialog service does, runs the steps once
+        /// it shows and then closes it.
+        /// </summary>
+        private static void Open(Container container, string ien, string name, Action<ProfileEditView> steps)
+        {
+            var presenter = container.Resolve<ProfileEditPresenter>();
+            using (var view = container.Resolve<ProfileEditView>())
+            {
+                view.Presenter = presenter;
+                presenter.AttachView(view);
+                presenter.Parameter = new Provider { IEN = ien, Name = name };
+                // A failure is carried out of the dialog's message loop, which would swallow it.
+                Exception failure = null;
+                view.Shown += (s, e) =>
+                {
+                    try { steps(view); } catch (Exception ex) { failure = ex; }
+                    view.Close();
+                };
+                view.ShowDialog();
+                if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+            }
+        }
+
+        /// <summary>
+        /// Presses OK and tells whether the dialog began to close.
+        /// </summary>
+        private static bool PressOKCloses(Form view)
+        {
+            bool closing = false;
+            FormClosingEventHandler note = (s, e) => closing = true;
+            view.FormClosing += note;
+            Find<Button>(view, "buttonOK").PerformClick();
+            view.FormClosing -= note;
+            return closing;
+        }
+
+        private static XElement User(RecordsFile records, string ien) =>
+            records.Root.Element("users").Elements("user").Single(u => (string)u.Attribute("ien") == ien);
+
+        private static string Attributes(XElement element, params string[] names) =>
+            string.Join(" ", names.Select(n => (string)element.Attribute(n)));
+
+        private static string[] Audits(RecordsFile records) =>
+            records.Root.Element("audits")?.Elements("audit").Select(a => (string)a.Attribute("event")).ToArray() ?? new string[0];
+
+        [Fact]
+        public void Load_ShowsTheStoredProfileWithItsPendingChanges_CertificateAndLogicalAccess()
+        {
+            using (new RecordsFile("101"))
+            using (var container = TestSession.Start(new RecordedNotifications()))
+            {
+                Open(container, "103", "PROVIDER,PAUL A", view =>
+                {
+                    Assert.Equal("AP1234563 VA10003", Find<TextBox>(view, "textBoxDeaNumber").Text + " " + Find<TextBox>(view, "textBoxVaNumber").Text);
+                    Assert.Equal(new DateTime(2028, 6, 30), Find<DatePickerEx>(view, "datePickerEx").Value);
+                    // Schedule IV is the pending change; V stays as stored.
+                    Assert.True(Find<CheckBox>(view, "checkBoxSchduleIV").Checked);
+                    Assert.False(Find<CheckBox>(view, "checkBoxSchduleV").Checked);
+                    Assert.True(Find<RadioButton>(view, "radioEpcsEnabled").Checked);
+                    Assert.Equal(new[] { "5A17C0DE01", "139A3EF77BEB5B3FFD59C639DED0B33B77ABD1C5", "PAUL A PROVIDER", "Test Health: Credentialing" },
+                        new[] { "textBoxCertSerial", "textBoxCertThumbprint", "textBoxCertIssuedTo", "textBoxCertIssuer" }.Select(n => Find<TextBox>(view, n).Text));
+                    Assert.True(Find<Button>(view, "buttonOK").Enabled);
+                });
+            }
+            // Another editor than the author of the pending changes may only look.
+            var notifications = new RecordedNotifications();
+            using (new RecordsFile("106"))
+            using (var container = TestSession.Start(notifications))
+                Open(container, "103", "PROVIDER,PAUL A", view => Assert.False(Find<Button>(view, "buttonOK").Enabled));
+            Assert.Equal(new[] { "There are some pending changes to the profile." }, notifications.Shown);
+        }
+
+        [Fact]
+        public void Submit_StoresTheChangesAndLogicalAccessAsPending_AndReopeningShowsThem()
+        {
+            using (var records = new RecordsFile("101"))
+            {
+                var notifications = new RecordedNotifications { Answer = QuestionResponse.Yes };
+                using (var container = TestSession.Start(notifications))
+                {
+                    Open(container, "108", "PHYSICIAN,PAULA R", view =>
+                    {
+                        Find<TextBox>(view, "textBoxDeaNumber").Text = "BP2468139";
+                        view.Presenter.ChangeDeaNumberExpiry(new DateTime(2029, 3, 31));
+                        // A change taken back is no change.
+                        Find<CheckBox>(view, "checkBoxSchduleV").Checked = true;
+                        Find<CheckBox>(view, "checkBoxSchduleV").Checked = false;
+                        Find<RadioButton>(view, "radioEpcsEnabled").Checked = true;
+                        Assert.True(PressOKCloses(view));
+                    });
+                    // 108 has no certificate: the user was asked to go on without one.
+                    Assert.Equal(new[] { Constants.Messages.ContinueWithoutCertificate }, notifications.Shown);
+                    var pending = User(records, "108").Element("pending");
+                    Assert.Equal(new[] { "53.2 BP1357929 BP2468139 101", "747.44 SEP 30,2027 MAR 31,2029 101" },
+                        pending.Elements("change").Select(c => Attributes(c, "field", "old", "new", "by")));
+                    Assert.Equal("1 1 101", Attributes(pending.Element("access"), "facility", "enabled", "by"));
+                    Assert.Equal(new[] { "EPCS36^108^PHYSICIAN,PAULA R^", "EPCS30^108^PHYSICIAN,PAULA R" }, Audits(records));
+
+                    Open(container, "108", "PHYSICIAN,PAULA R", view =>
+                    {
+                        Assert.Equal("BP2468139", Find<TextBox>(view, "textBoxDeaNumber").Text);
+                        Assert.Equal(new DateTime(2029, 3, 31), Find<DatePickerEx>(view, "datePickerEx").Value);
+                        Assert.True(Find<RadioButton>(view, "radioEpcsEnabled").Checked);
+                        Assert.True(PressOKCloses(view));
+                    });
+                    Assert.Equal("EPCS34^108^PHYSICIAN,PAULA R", Audits(records).Last());
+                }
+            }
+        }
+
+        [Fact]
+        public void OK_KeepsTheDialogOpen_WhenANumberIsRefusedOrTheServerRefusesTheChanges()
+        {
+            using (var records = new RecordsFile("101"))
+            {
+                var notifications = new RecordedNotifications { Answer = QuestionResponse.Yes };
+                using (var container = TestSession.Start(notifications))
+                    Open(container, "108", "PHYSICIAN,PAULA R", view =>
+                    {
+                        var dea = Find<TextBox>(view, "textBoxDeaNumber");
+                        // The local check refuses a wrong check digit without asking the server.
+                        dea.Text = "BP1357928";
+                        Assert.False(PressOKCloses(view));
+                        Assert.Empty(notifications.Shown);
+
+                        dea.Text = "AP1234563";
+                        Assert.False(PressOKCloses(view));
+                        Assert.Equal(new[] { "DEA# AP1234563 is already held by PROVIDER,PAUL A" }, notifications.Shown);
+                        Assert.Null(User(records, "108").Element("pending"));
+                        Assert.Empty(Audits(records));
+
+                        // The provider is gone from the server when the changes arrive.
+                        dea.Text = "BP2468139";
+                        Find<RadioButton>(view, "radioEpcsEnabled").Checked = true;
+                        records.Edit(root => root.Element("users").Elements("user").Single(u => (string)u.Attribute("ien") == "108").Remove());
+                        Assert.False(PressOKCloses(view));
+                        Assert.Contains("No user with IEN 108", notifications.Shown[2]);
+                        Assert.Equal(new[] { "EPCS37^108^PHYSICIAN,PAULA R^", "EPCS31^108^PHYSICIAN,PAULA R" }, Audits(records));
+                    });
+            }
+        }
+
+        [Fact]
+        public void CertificateAssignment_IsRefused_WhenAnotherUserHoldsTheCertificate()
+        {
+            using (new RecordsFile("101"))
+            using (var container = TestSession.Start(new RecordedNotifications()))
+            {
+                Open(container, "108", "PHYSICIAN,PAULA R", view =>
+                {
+                    view.Presenter.ChangeCRL("[1]CRL Distribution Point\r\n     Full Name:\r\n          URL=http://crl.test-health.example/issuing.crl\r\n");
+                    view.Presenter.ChangeCertSerial("5A17C0DE01");
+                    Assert.False(view.Presenter.CanAssignCert(out var error));
+                    Assert.Equal("The certificate 5A17C0DE01 is already assigned to PROVIDER,PAUL A", error);
+                    view.Presenter.ChangeCertSerial("0C0FFEE3");
+                    Assert.True(view.Presenter.CanAssignCert(out error));
+                });
+            }
+        }
+
+        [Theory]
+        [InlineData("AB1234563", true, null)]
+        [InlineData("ab1234563", true, null)]
+        [InlineData("AB1234564", false, "DEA# FORMAT ERROR -- CHECK DIGIT FAILED")]
+        [InlineData("A11234563", false, "DEA# FORMAT MISMATCH -- CHECK SECOND LETTER")]
+        [InlineData("1B1234563", false, "DEA# MUST BE TWO UPPER CASE LETTERS FOLLOWED BY 7 DIGITS")]
+        [InlineData("AB123456", false, "DEA# MUST BE TWO UPPER CASE LETTERS FOLLOWED BY 7 DIGITS")]
+        [InlineData("", true, null)]
+        public void DeaNumber_NeedsTwoLettersSevenDigitsAndTheCheckDigit(string number, bool valid, string message)
+        {
+            Assert.Equal(valid, new DeaNumberValidator().Validate(number, out var error));
+            if (!valid) Assert.Equal(message, error);
+        }
+
+        [Theory]
+        [InlineData("VA1", true)]
+        [InlineData("VA12345678", true)]
+        [InlineData("VA", false)]
+        [InlineData("VA123456789", false)]
+        public void VaNumber_HasThreeToTenCharacters(string number, bool valid)
+        {
+            Assert.Equal(valid, new VaNumberValidator().Validate(number, out _));
+        }
+
+        [Theory]
+        [InlineData("XB1234563", true)]
+        [InlineData("xb1234563", true)]
+        [InlineData("AB1234563", false)]
+        [InlineData("X11234563", false)]
+        [InlineData("XB123456", false)]
+        public void DeaXNumber_IsAnXALetterAndSevenDigits(string number, bool valid)
+        {
+            Assert.Equal(valid, new DeaXNumberValidator().Validate(number, out _));
+        }
+
+        [Theory]
+        [InlineData("PROVIDER,PAUL A", "PAUL A PROVIDER", MiddleNameOption.Ignore, 0)]
+        [InlineData("PROVIDER,PAUL A", "Paul Provider", MiddleNameOption.Initial, 1)]
+        [InlineData("SMITH,JOHN A", "JOHN A. SMITH", MiddleNameOption.Initial, 0)]
+        [InlineData("SMITH,JON", "JOHN SMITH -S", MiddleNameOption.Ignore, 1)]
+        [InlineData("DELA CRUZ,MARIA", "MARIA DE LACRUZ", MiddleNameOption.Ignore, 0)]
+        public void NameDistance_ComparesTheRecordNameWithTheCertificateName(string person, string certificate, MiddleNameOption middle, int distance)
+        {
+            Assert.Equal(distance, new RpmsName(person).DistanceFrom(certificate, middle));
+        }
+
+        [Theory]
+        [InlineData("JON", "JOHN", 1)]
+        [InlineData("SMITH", "SMYTHE", 2)]
+        [InlineData("", "ANN", 3)]
+        [InlineData("Ann", "ANN", 2)]
+        public void Levenshtein_CountsSingleCharacterEdits(string x, string y, int distance)
+        {
+            Assert.Equal(distance, LevenshteinComparison.GetDistance(x, y));
+        }
+    }
+}
