@@ -6,6 +6,7 @@
  *
  *   mono Host.exe [Authorize] [GenerateSignature <text>] [DaysUntilCertExpiration] [ClosePin]
  *   mono Host.exe print <orders.xml>
+ *   mono Host.exe templates
  */
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,7 @@ namespace Host
                 ["GenerateSignature"] = ("SELBEVO.AUTHSVC", "GenerateSignature", text => text),
                 ["DaysUntilCertExpiration"] = ("SELBEVO.AUTHSVC", "DaysUntilCertExpiration", null),
                 ["ClosePin"] = ("SELBEVO.AUTHSVC", "ClosePin", null),
+                ["templates"] = ("EvneZo.PRINTSVC", "EditTemplates", null),
                 ["print"] = ("EvneZo.PRINTSVC", "Print", File.ReadAllText),
             };
 

@@ -40,7 +40,7 @@ namespace EvneZo
 			/// </summary>
 			public const string MESSAGE_ID				= "<Id>MessageId</Id>";
 			public const string MESSAGE_ID_LABEL		= "<Label>Message Id: </Label>";
-			public const string RX_REF_ID				= "Rx Ref#";
+			public const string RX_REF_ID				= "<Id>Rx Ref#</Id>";
 			public const string RX_REF_ID_LABEL			= "<Label>Rx Ref#: </Label>";
 		}
 	}

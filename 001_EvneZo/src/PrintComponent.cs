@@ -98,6 +98,23 @@ namespace EvneZo
             return string.Join("\r\n", printed);
         }
 
+        /// <summary>
+        /// Runs the print-template editor: the templates of each target are listed, loaded, edited,
+        /// previewed with a sample order, saved, imported, exported and marked inactive.
+        /// </summary>
+        public void EditTemplates()
+        {
+            var fieldRepo = new FieldRepository();
+            using (var dialog = new Templates.Swf.TemplateEditorDialog())
+            {
+                new TemplateEditorPresenter(dialog, fieldRepo,
+                        new TemplateXmlSerializer(new TemplateToTemplateDtoMapper(), new TemplateDtoToTemplateMapper()),
+                        new TargetToTemplateTypeMapper(), _templateRepo,
+                        new Previewer(new SampleRepository(fieldRepo), new Templates.Swf.PreviewView(_renderer)))
+                    .Execute();
+            }
+        }
+
         private IEnumerable<IPrintable> Orders(string ordersXml)
         {
             var document = new XmlDocument();

@@ -1,7 +1,7 @@
 /*
  * The records stand-in's remote procedures for prescription printing: the print templates stored
- * per target (list and fetch), the parameter store (settings by name, entity and instance) and the
- * print log.
+ * per target (list, fetch, store, mark inactive), the parameter store (settings by name, entity
+ * and instance) and the print log.
  */
 using System.Linq;
 using System.Xml.Linq;
@@ -30,6 +30,37 @@ namespace CIA_CSS.Records
         {
             var xml = Section("templates").Elements("template").FirstOrDefault(t => (string)t.Attribute("name") == Arg(args, 0))?.Element("Template");
             return xml == null ? "" : string.Join("\r\n", xml.ToString().Split('\n').Select(l => l.TrimEnd('\r')));
+        }
+
+        /// <summary>
+        /// Arguments name, line count, the fields (".02\x01" target code, ".03\x01" active-on
+        /// FileMan date) and the XML lines ("n\x01" line): stores the template under its name, new
+        /// or replaced. With a count of 0 it marks the named template inactive from now.
+        /// </summary>
+        [Rpc("BEHORXFM SETTEMPL")]
+        private string SetTemplate(object[] args)
+        {
+            var templates = Section("templates");
+            var stored = templates.Elements("template").FirstOrDefault(t => (string)t.Attribute("name") == Arg(args, 0));
+            if (Arg(args, 1) == "0")
+            {
+                if (stored == null) return "0^No template " + Arg(args, 0);
+                stored.SetAttributeValue("inactiveOn", new Medsphere.FMDateTime.VC.FMDateTimeFormatter().Format(System.DateTime.Now));
+                Changed();
+                return "1";
+            }
+            var fields = Items(args, 2).Select(i => i.Split('\x01')).ToDictionary(f => f[0], f => f.Length > 1 ? f[1] : "");
+            var xml = string.Join("\n", Items(args, 3).Select(l => l.Substring(l.IndexOf('\x01') + 1)));
+            var template = new XElement("template", new XAttribute("name", Arg(args, 0)),
+                new XAttribute("target", fields.TryGetValue(".02", out var target) ? target : ""),
+                new XAttribute("activeOn", fields.TryGetValue(".03", out var activeOn) ? activeOn : ""),
+                XDocument.Parse(xml).Root);
+            if (stored == null)
+                templates.Add(template);
+            else
+                stored.ReplaceWith(template);
+            Changed();
+            return "1";
         }
 
         /// <summary>
