@@ -6,6 +6,8 @@
  *
  *   mono Host.exe [Authorize] [GenerateSignature <text>] [DaysUntilCertExpiration] [ClosePin]
  *   mono Host.exe print <orders.xml>
+ *   mono Host.exe batchprint <orders.xml>
+ *   mono Host.exe preferences
  */
 using System;
 using System.Collections.Generic;
@@ -29,6 +31,8 @@ namespace Host
                 ["DaysUntilCertExpiration"] = ("SELBEVO.AUTHSVC", "DaysUntilCertExpiration", null),
                 ["ClosePin"] = ("SELBEVO.AUTHSVC", "ClosePin", null),
                 ["print"] = ("EvneZo.PRINTSVC", "Print", File.ReadAllText),
+                ["batchprint"] = ("EvneZo.PRINTSVC", "BatchPrint", File.ReadAllText),
+                ["preferences"] = ("EvneZo.PRINTSVC", "PrinterPreferences", null),
             };
 
         [STAThread]

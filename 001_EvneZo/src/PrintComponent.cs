@@ -5,7 +5,10 @@
  * is one order, and its child elements become the order's fields (Drug gives its label), to which
  * the print time is added as PrintDateTime. The target detectors tell prescriptions from orders for
  * signature, and each kind present goes through the print dialog with its Non-CII, CII and C35
- * targets. The result lists each printed order as "label^printer", one per line.
+ * targets. BatchPrint takes the same XML and shows one row per order, with the templates of the
+ * order's own target. Both list each printed order as "label^printer", one per line.
+ * PrinterPreferences edits the default printers and the print prompt at the levels that the
+ * user's print key allows.
  */
 using System;
 using System.Collections.Generic;
@@ -14,6 +17,8 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml;
 using CIA_CSS;
+using CSS_User;
+using EvneZo.Authorization.VC;
 using EvneZo.Mapping;
 using EvneZo.Messages.Swf;
 using EvneZo.Parameters;
@@ -60,6 +65,7 @@ namespace EvneZo
         private readonly CurrentDateTimeFieldInstanceFactory _printTimeFactory;
         private readonly IPrintableTargetAutoDetector _targetDetector = new CompositePrintableTargetAutoDetector(
             new IPrintableTargetAutoDetector[] { new NoRxNumPrintableTargetAutoDetector(), new DefaultPrintableTargetAutoDetector() });
+        private readonly ICSS_Session _session;
 
         public PrintComponent()
         {
@@ -79,6 +85,7 @@ namespace EvneZo
             _printService = new PrintService(_renderer, new PrintCommandValidator(), new MessageService(),
                 () => new PrintReasonChooserDialog(), new BasicPrintReasonRepository(), new RxPrintLog(session), new StatusService(session));
             _printTimeFactory = new CurrentDateTimeFieldInstanceFactory(PRINT_TIME_FIELD, new ServerCurrentDateTime(session));
+            _session = session;
         }
 
         public string Print(string ordersXml)
@@ -96,6 +103,29 @@ namespace EvneZo
                 }
             }
             return string.Join("\r\n", printed);
+        }
+
+        public string BatchPrint(string ordersXml)
+        {
+            var printed = new List<string>();
+            using (var dialog = new BatchPrintDialog())
+            {
+                new BatchPrintDialogPresenter(dialog, _session, _printService, _printerRepo, _templateRepo,
+                        _defaultPrinterRepo, _defaultTemplateRepo, _promptRepo, _multiplePerPageRepo)
+                    .Execute(Orders(ordersXml).Select(order => Tuple.Create(order, _targetDetector.Detect(order).Value)),
+                        (printer, items) => printed.AddRange(items.Select(i => i.Item.Label + "^" + printer.Name)));
+            }
+            return string.Join("\r\n", printed);
+        }
+
+        public void PrinterPreferences()
+        {
+            using (var dialog = new PrinterPreferencesDialog(new ParameterEntityRepository(_session), _printerRepo))
+            {
+                new PrinterPreferencesPresenter(dialog, new TargetToTemplateTypeMapper(), _defaultPrinterRepo, _promptRepo,
+                        new AuthorizationService((ICSS_User)_session.FindServiceByProgID("CSS_User.User")))
+                    .Execute();
+            }
         }
 
         private IEnumerable<IPrintable> Orders(string ordersXml)

@@ -1,8 +1,10 @@
 /*
  * The records stand-in's remote procedures for prescription printing: the print templates stored
- * per target (list and fetch), the parameter store (settings by name, entity and instance) and the
- * print log.
+ * per target (list and fetch), the parameter store (settings by name, entity and instance), the
+ * print log, and the hospital locations and divisions that settings can be stored for. Where each
+ * user works (<workplaces>) decides which location's and division's settings apply to the user.
  */
+using System;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -39,9 +41,8 @@ namespace CIA_CSS.Records
         [Rpc("CIAVMRPC GETPAR")]
         private string GetParameter(object[] args)
         {
-            var user = User(UserIen);
             var entities = Arg(args, 1) == "ALL"
-                ? new[] { EntityOf("USR"), "LOC.`" + (string)user?.Attribute("location"), "DIV.`" + (string)user?.Attribute("division"), "SYS", "PKG" }
+                ? new[] { EntityOf("USR"), "LOC.`" + Workplace("location"), EntityOf("DIV"), "SYS", "PKG" }
                 : new[] { EntityOf(Arg(args, 1)) };
             var value = entities.Select(e => (string)Parameter(Arg(args, 0), e, Arg(args, 2))?.Attribute("value")).FirstOrDefault(v => v != null);
             if (value == null) return "";
@@ -79,10 +80,45 @@ namespace CIA_CSS.Records
         }
 
         /// <summary>
-        /// The plain user entity "USR" stands for the signed-in user's own.
+        /// Arguments start text and direction: 1 gives the locations from the start text on in name
+        /// order, -1 those before it, the nearest first; one "id^name" line each.
+        /// </summary>
+        [Rpc("BEHORXF1 HOSPLOC")]
+        private string HospitalLocations(object[] args)
+        {
+            var forward = Arg(args, 1) != "-1";
+            var locations = Section("locations").Elements("location")
+                .Where(l => (string.Compare((string)l.Attribute("name"), Arg(args, 0), StringComparison.OrdinalIgnoreCase) >= 0) == forward)
+                .OrderBy(l => (string)l.Attribute("name"), StringComparer.OrdinalIgnoreCase);
+            return string.Join("\r\n", (forward ? locations : locations.Reverse())
+                .Select(l => (string)l.Attribute("id") + "^" + (string)l.Attribute("name")));
+        }
+
+        /// <summary>
+        /// The number of divisions, then one "id^name" line each.
+        /// </summary>
+        [Rpc("CIANBRPC DIVGET")]
+        private string Divisions(object[] args)
+        {
+            var divisions = Section("divisions").Elements("division")
+                .Select(d => (string)d.Attribute("id") + "^" + (string)d.Attribute("name")).ToList();
+            return string.Join("\r\n", new[] { divisions.Count.ToString() }.Concat(divisions));
+        }
+
+        /// <summary>
+        /// The signed-in user's location or division id ("location" or "division"), or null.
+        /// </summary>
+        private string Workplace(string attribute)
+        {
+            return (string)Section("workplaces").Elements("workplace").FirstOrDefault(w => (string)w.Attribute("user") == UserIen)?.Attribute(attribute);
+        }
+
+        /// <summary>
+        /// The plain entities "USR" and "DIV" stand for the signed-in user's own user and division.
         /// </summary>
         private string EntityOf(string entity)
         {
+            if (entity == "DIV") return "DIV.`" + Workplace("division");
             return entity == "USR" ? "USR.`" + UserIen : entity;
         }
 

@@ -43,8 +43,8 @@ namespace EvneZo.Printing
         private bool? _printPrompt;
 
         /// <summary>
-        /// The level the default printer is saved at. While it is null, SaveRxSetting writes
-        /// nothing.
+        /// The level the default printer is saved at. While it or the template type is null,
+        /// SaveRxSetting writes nothing.
         /// </summary>
         private ParameterTarget _rxTarget;
 
@@ -254,7 +254,7 @@ namespace EvneZo.Printing
 
         private void SaveRxSetting()
         {
-            if (_rxTarget == null)
+            if (_rxTarget == null || _printerTemplate == null)
                 return;
 
             // A null printer serializes to null and so reaches the server as "@".
