@@ -164,6 +164,28 @@ namespace Tests.EvneZo
         }
 
         [Fact]
+        public void PrintComponent_BatchPrintWithThePromptOffAndEveryRowsDefaultsStored_PrintsEachTargetWithoutTheDialog()
+        {
+            Assert.Contains("PDF", PrinterSettings.InstalledPrinters.Cast<string>());
+            using (var records = new RecordsFile())
+            {
+                // The CII default printer (no instance) is stored for the division the first seed
+                // user works in; the prompt is off for everyone.
+                records.Edit(root => root.Element("parameters").Add(
+                    new XElement("parameter", new XAttribute("name", "BEHORXF PRINT PROMPT"), new XAttribute("entity", "SYS"), new XAttribute("value", "0")),
+                    new XElement("parameter", new XAttribute("name", "BEHORXF DEFAULT PRINTER"), new XAttribute("entity", "DIV.`1"), new XAttribute("value", "PDF"))));
+                string result = null;
+
+                var pdfs = PrintedPdfs(2, () => result = new PrintComponent().BatchPrint("<Orders>" + Oxycodone + Amoxicillin + "</Orders>"));
+
+                Assert.Equal("OXYCODONE 5MG TAB^PDF\r\nAMOXICILLIN 500MG CAP^PDF", result);
+                Assert.Equal(new[] { "1002", "1001" }, Logged(records).Select(l => (string)l.Attribute("order")));
+                Assert.Contains(pdfs, pdf => pdf.Single().Any(w => w.Text == "OXYCODONE") && pdf.Single().Any(w => w.Text == "2N"));
+                Assert.Contains(pdfs, pdf => pdf.Single().Any(w => w.Text == "AMOXICILLIN"));
+            }
+        }
+
+        [Fact]
         public void Print_PutsEachOrdersFieldsAtTheirTemplatePlaces_AsksTheReasonOnceAndLogsEachOrder()
         {
             using (var records = new RecordsFile())
