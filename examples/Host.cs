@@ -7,6 +7,8 @@
  *   mono Host.exe [Authorize] [GenerateSignature <text>] [DaysUntilCertExpiration] [ClosePin]
  *   mono Host.exe print <orders.xml>
  *   mono Host.exe templates
+ *   mono Host.exe batchprint <orders.xml>
+ *   mono Host.exe preferences
  */
 using System;
 using System.Collections.Generic;
@@ -31,6 +33,8 @@ namespace Host
                 ["ClosePin"] = ("SELBEVO.AUTHSVC", "ClosePin", null),
                 ["templates"] = ("EvneZo.PRINTSVC", "EditTemplates", null),
                 ["print"] = ("EvneZo.PRINTSVC", "Print", File.ReadAllText),
+                ["batchprint"] = ("EvneZo.PRINTSVC", "BatchPrint", File.ReadAllText),
+                ["preferences"] = ("EvneZo.PRINTSVC", "PrinterPreferences", null),
             };
 
         [STAThread]
