@@ -3,9 +3,10 @@
  * holders of a security key, the list of providers with changes waiting for verification, a
  * provider's stored profile, pending changes, logical access and stored public certificate, the
  * check of DEA and VA numbers against other providers and of a certificate against other users,
- * and storing pending field changes, a pending certificate and pending logical access. Pending
- * changes live in the user's <pending> element, stored profile fields in <profile> by FileMan
- * field number; a user's <access> names a facility of <facilities> and whether it is enabled.
+ * storing pending field changes, a pending certificate and pending logical access, and verifying
+ * (applying) or deleting what is pending. Pending changes live in the user's <pending> element,
+ * stored profile fields in <profile> by FileMan field number; a user's <access> names a facility
+ * of <facilities> and whether it is enabled; <verified> records the last verification.
  */
 using System.Linq;
 using System.Xml.Linq;
@@ -197,6 +198,55 @@ namespace CIA_CSS.Records
             var holder = Root.Element("users").Elements("user")
                 .FirstOrDefault(u => (string)u.Attribute("ien") != Arg(args, 1) && Certs(u).Any(c => (string)c.Attribute("serial") == Arg(args, 0)));
             return holder == null ? "1" : "0^The certificate " + Arg(args, 0) + " is already assigned to " + (string)holder.Attribute("name");
+        }
+
+        /// <summary>
+        /// Arguments provIEN, "P" (provider) or "V" (verifier) and the distance between the person's
+        /// and the certificate's names: writes the pending field changes into the stored profile,
+        /// makes the pending certificate and logical access the active ones, clears the pending
+        /// changes and records who verified them, when, the type and the distance. "0^message" when
+        /// nothing is pending or the profile is the signed-in user's own.
+        /// </summary>
+        [Rpc("BEHOEP2 PROVPRFV")]
+        private string VerifyProfile(object[] args)
+        {
+            var user = User(Arg(args, 0));
+            var pending = user?.Element("pending");
+            if (pending == null || !pending.HasElements) return "0^No changes are waiting for verification for IEN " + Arg(args, 0);
+            if (Arg(args, 0) == UserIen) return "0^You cannot verify changes to your own profile";
+            var profile = user.Element("profile");
+            if (profile == null)
+                user.Add(profile = new XElement("profile"));
+            foreach (var change in pending.Elements("change"))
+            {
+                profile.Elements("field").Where(f => (string)f.Attribute("n") == (string)change.Attribute("field")).Remove();
+                profile.Add(new XElement("field", new XAttribute("n", (string)change.Attribute("field")), (string)change.Attribute("new")));
+            }
+            foreach (var active in pending.Elements().Where(e => e.Name != "change"))
+            {
+                user.Elements(active.Name).Remove();
+                user.Add(active);
+            }
+            pending.Remove();
+            user.Elements("verified").Remove();
+            user.Add(new XElement("verified", new XAttribute("by", UserIen), new XAttribute("on", Now()),
+                new XAttribute("type", Arg(args, 1)), new XAttribute("distance", Arg(args, 2))));
+            Changed();
+            return "1";
+        }
+
+        /// <summary>
+        /// Argument provIEN: drops the provider's pending field changes, certificate and logical
+        /// access; "0^message" when nothing is pending.
+        /// </summary>
+        [Rpc("BEHOEP2 DELPNDVF")]
+        private string DeletePending(object[] args)
+        {
+            var pending = User(Arg(args, 0))?.Element("pending");
+            if (pending == null || !pending.HasElements) return "0^No changes are waiting for verification for IEN " + Arg(args, 0);
+            pending.Remove();
+            Changed();
+            return "1";
         }
 
         private static string Lines(System.Collections.Generic.IEnumerable<XElement> users)

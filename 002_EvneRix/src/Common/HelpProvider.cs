@@ -1,5 +1,6 @@
 /*
- * Opens the compiled help file named by HelpFile, with the given control as its parent.
+ * Opens the compiled help file named by HelpFile, which lies beside the program, with the given
+ * control as its parent.
  */
 using EvneRix.Forms;
 using System.Windows.Forms;
@@ -8,7 +9,9 @@ namespace EvneRix.Common
 {
     static class HelpProvider
     {
-        static readonly string HelpFile = "EvneRix.chm";
+        // Beside the program: Mono hands a relative name to the viewer as it is, to be found in the
+        // current folder.
+        static readonly string HelpFile = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "EvneRix.chm");
         internal static void ShowHelp(Control control)
         {
             Help.ShowHelp(control, HelpFile);

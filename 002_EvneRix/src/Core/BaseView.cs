@@ -53,5 +53,17 @@ namespace EvneRix.Core
             Common.HelpProvider.ShowHelp(this);
             base.OnHelpRequested(hevent);
         }
+
+        /// <summary>
+        /// F1 asks for this form's help from any control on it: under Mono a control's help request
+        /// does not pass on to its form.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData != Keys.F1)
+                return base.ProcessCmdKey(ref msg, keyData);
+            OnHelpRequested(new HelpEventArgs(MousePosition));
+            return true;
+        }
     }
 }

@@ -231,8 +231,8 @@ namespace EvneRix.ProfileVerify
                 if (!string.IsNullOrEmpty(msg))
                     notificationService.Warn(msg);
 
-                // The designer gives buttonOK DialogResult.OK. Resetting to None keeps the dialog
-                // open so the administrator can see the problem.
+                // buttonOK carries no DialogResult, since under Mono setting one closes a modal
+                // form at once; None keeps the dialog open so the administrator can see the problem.
                 DialogResult = DialogResult.None;
                 return;
             }
@@ -413,7 +413,6 @@ namespace EvneRix.ProfileVerify
             // buttonOK
             // 
             this.buttonOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonOK.Location = new System.Drawing.Point(534, 553);
             this.buttonOK.Margin = new System.Windows.Forms.Padding(2);
             this.buttonOK.Name = "buttonOK";

@@ -88,8 +88,8 @@ namespace EvneRix.VerifierEdit
 
         /// <summary>
         /// Returns true without saving when the certificate is unchanged. Otherwise it saves, then
-        /// verifies, and treats a non-empty message from VerifyProfile as failure. Every exception
-        /// is reported through the notification service and turned into false.
+        /// verifies, and fails when VerifyProfile does. Every exception, a failed verification
+        /// included, is reported through the notification service and turned into false.
         /// </summary>
         public bool Submit()
         {
@@ -104,8 +104,7 @@ namespace EvneRix.VerifierEdit
                 if (!isValid) return false;
                 string message;
                 // CertIssuedTo is read from the view here, not from modifiedProfile.
-                this.profileService.VerifyProfile(this.Verifier.IEN, this.Verifier.Name, this.View.CertIssuedTo, ProfileType.Verifier, out message);
-                isValid = string.IsNullOrEmpty(message);
+                isValid = this.profileService.VerifyProfile(this.Verifier.IEN, this.Verifier.Name, this.View.CertIssuedTo, ProfileType.Verifier, out message);
                 if (!isValid) throw new Exception(message);
                 return true;
             }

@@ -78,9 +78,10 @@ namespace EvneRix.VerifierEdit
             this.secureIdProvider = secureIdProvider;
         }
         /// <summary>
-        /// The designer sets this button's DialogResult to OK, so each failed check below must
-        /// reset it to None or the form would close. The checks run in this order: secure ID,
-        /// assignability, ESig, then Submit.
+        /// The form closes only when this handler ends by setting DialogResult to OK; the button
+        /// itself carries none, since setting one closes a modal form under Mono before a failed
+        /// check could reset it to None. The checks run in this order: secure ID, assignability,
+        /// ESig, then Submit.
         /// </summary>
         protected void buttonOK_Click(object sender, EventArgs e)
         {
@@ -129,9 +130,9 @@ namespace EvneRix.VerifierEdit
         private void SelectCert(bool filterByProviderName)
         {
             string[] filterByNames = null;
-            // Splits the shown name on spaces and drops empty parts, for example "DOE, JANE" gives
-            // "DOE," and "JANE".
-            if (filterByProviderName) filterByNames = this.labelProvider.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            // Splits the shown name on spaces and commas and drops empty parts, for example
+            // "DOE,JANE" gives "DOE" and "JANE".
+            if (filterByProviderName) filterByNames = this.labelProvider.Text.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
             try
             {
                 var secureId = secureIdProvider.RequestSecureIdentity(filterByNames);
