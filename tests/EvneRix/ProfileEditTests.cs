@@ -15,58 +15,15 @@ using EvneRix.Models;
 using EvneRix.ProfileEdit;
 using EvneRix.Validators;
 using Xunit;
+using static Tests.EvneRix.Dialogs;
+using static Tests.EvneRix.TestSession;
 
 namespace Tests.EvneRix
 {
     public class ProfileEditTests
     {
-        private static T Find<T>(Form view, string name) where T : Control => (T)view.Controls.Find(name, true).Single();
-
-        /// <summary>
-        /// Opens the dialog for the provider modally, as the dialog service does, runs the steps once
-        /// it shows and then closes it.
-        /// </summary>
-        private static void Open(Container container, string ien, string name, Action<ProfileEditView> steps)
-        {
-            var presenter = container.Resolve<ProfileEditPresenter>();
-            using (var view = container.Resolve<ProfileEditView>())
-            {
-                view.Presenter = presenter;
-                presenter.AttachView(view);
-                presenter.Parameter = new Provider { IEN = ien, Name = name };
-                // A failure is carried out of the dialog's message loop, which would swallow it.
-                Exception failure = null;
-                view.Shown += (s, e) =>
-                {
-                    try { steps(view); } catch (Exception ex) { failure = ex; }
-                    view.Close();
-                };
-                view.ShowDialog();
-                if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
-            }
-        }
-
-        /// <summary>
-        /// Presses OK and tells whether the dialog began to close.
-        /// </summary>
-        private static bool PressOKCloses(Form view)
-        {
-            bool closing = false;
-            FormClosingEventHandler note = (s, e) => closing = true;
-            view.FormClosing += note;
-            Find<Button>(view, "buttonOK").PerformClick();
-            view.FormClosing -= note;
-            return closing;
-        }
-
-        private static XElement User(RecordsFile records, string ien) =>
-            records.Root.Element("users").Elements("user").Single(u => (string)u.Attribute("ien") == ien);
-
-        private static string Attributes(XElement element, params string[] names) =>
-            string.Join(" ", names.Select(n => (string)element.Attribute(n)));
-
-        private static string[] Audits(RecordsFile records) =>
-            records.Root.Element("audits")?.Elements("audit").Select(a => (string)a.Attribute("event")).ToArray() ?? new string[0];
+        private static void Open(Container container, string ien, string name, Action<ProfileEditView> steps) =>
+            Open<ProfileEditPresenter, ProfileEditView>(container, new Provider { IEN = ien, Name = name }, steps);
 
         [Fact]
         public void Load_ShowsTheStoredProfileWithItsPendingChanges_CertificateAndLogicalAccess()
