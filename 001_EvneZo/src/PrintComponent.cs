@@ -26,6 +26,7 @@ using EvneZo.Parameters.VC;
 using EvneZo.Printing;
 using EvneZo.Printing.Swf;
 using EvneZo.Printing.VC;
+using EvneZo.Serialization;
 using EvneZo.Templates;
 using EvneZo.Templates.VC;
 using EvneZo.VC;
@@ -54,6 +55,7 @@ namespace EvneZo
         private static readonly Target[] PrescriptionTargets = { Target.NrmPrescription, Target.CiiPrescription, Target.C35Prescription };
         private static readonly Target[] OrderForSignatureTargets = { Target.NrmOrderForSignature, Target.CiiOrderForSignature, Target.C35OrderForSignature };
 
+        private readonly ISerializer<Template> _templateSerializer = new TemplateXmlSerializer(new TemplateToTemplateDtoMapper(), new TemplateDtoToTemplateMapper());
         private readonly ITemplateRepository _templateRepo;
         private readonly IPrinterRepository _printerRepo;
         private readonly IParameterSettingRepository<PrintPromptParameter> _promptRepo;
@@ -71,8 +73,7 @@ namespace EvneZo
         {
             var session = new CSS_Server().Session;
             var templateCodeMapper = new TargetToTemplateCodeMapper();
-            _templateRepo = new TemplateRepository(session,
-                new TemplateXmlSerializer(new TemplateToTemplateDtoMapper(), new TemplateDtoToTemplateMapper()),
+            _templateRepo = new TemplateRepository(session, _templateSerializer,
                 templateCodeMapper, new FMDateTimeParser(), new FMDateTimeFormatter());
             _printerRepo = new PrinterRepository(session);
             _promptRepo = new ParameterSettingRepository<PrintPromptParameter>(session, PROMPT_PARAMETER, new PrintPromptParameterSerializer());
@@ -138,7 +139,7 @@ namespace EvneZo
             using (var dialog = new Templates.Swf.TemplateEditorDialog())
             {
                 new TemplateEditorPresenter(dialog, fieldRepo,
-                        new TemplateXmlSerializer(new TemplateToTemplateDtoMapper(), new TemplateDtoToTemplateMapper()),
+                        _templateSerializer,
                         new TargetToTemplateTypeMapper(), _templateRepo,
                         new Previewer(new SampleRepository(fieldRepo), new Templates.Swf.PreviewView(_renderer)))
                     .Execute();
