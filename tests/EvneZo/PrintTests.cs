@@ -36,6 +36,8 @@ namespace Tests.EvneZo
             + "<Drug>OXYCODONE 5MG TAB</Drug><DEA>2N</DEA></Order>";
         private const string Lisinopril = "<Order><OrderID>1003</OrderID><RxNum>500103</RxNum><Patient>POE,EDGAR</Patient>"
             + "<Drug>LISINOPRIL 10MG TAB</Drug><NeedsReason>True</NeedsReason></Order>";
+        private const string Diazepam = "<Order><OrderID>1004</OrderID><RxNum>500104</RxNum><Patient>DOE,JOHN Q</Patient>"
+            + "<Drug>DIAZEPAM 5MG TAB</Drug><DEA>4</DEA></Order>";
 
         private static readonly string PdfFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 
@@ -160,6 +162,44 @@ namespace Tests.EvneZo
                 Assert.Equal(new[] { "1001^0", "1002^0" }, Logged(records).Select(l => (string)l.Attribute("order") + "^" + (string)l.Attribute("action")));
                 Assert.Contains(pdfs, pdf => pdf.Single().Any(w => w.Text == "AMOXICILLIN"));
                 Assert.Contains(pdfs, pdf => pdf.Single().Any(w => w.Text == "OXYCODONE") && pdf.Single().Any(w => w.Text == "2N"));
+            }
+        }
+
+        [Fact]
+        public void PrintComponent_WithThePromptOffAndNoC35Template_PrintsOtherOrders_AndShowsTheDialogForAC35Order()
+        {
+            Assert.Contains("PDF", PrinterSettings.InstalledPrinters.Cast<string>());
+            using (var records = new RecordsFile())
+            {
+                records.Edit(root =>
+                {
+                    root.Element("parameters").Add(new XElement("parameter",
+                        new XAttribute("name", "BEHORXF PRINT PROMPT"), new XAttribute("entity", "SYS"), new XAttribute("value", "0")));
+                    root.Element("templates").Elements("template").Single(t => (string)t.Attribute("name") == "RX C35 STANDARD").Remove();
+                });
+                var component = new PrintComponent();
+                string result = null;
+
+                PrintedPdfs(1, () => result = component.Print("<Orders>" + Amoxicillin + "</Orders>"));
+                Assert.Equal("AMOXICILLIN 500MG CAP^PDF", result);
+
+                // No template for a C35 order: the dialog is shown (and closed here unanswered).
+                var shown = new List<string>();
+                using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray())
+                        {
+                            shown.Add(form.GetType().Name);
+                            form.Close();
+                        }
+                    };
+                    timer.Start();
+                    Assert.Equal("", component.Print("<Orders>" + Diazepam + "</Orders>"));
+                }
+                Assert.Equal(new[] { "CustomPrintDialog" }, shown);
+                Assert.Equal(new[] { "1001" }, Logged(records).Select(l => (string)l.Attribute("order")));
             }
         }
 

@@ -52,6 +52,16 @@ namespace Tests.EvneZo
             var noFont = serializer.Deserialize(serializer.Serialize(new Template()));
             Assert.Null(noFont.FontFamily);
             Assert.Equal(0, noFont.FontEmSize);
+            Assert.Null(noFont.DeepCopy().FontFamily);
+        }
+
+        [Fact]
+        public void EqualTemplateEntriesFieldsAndEntities_AreOneInAHashSet()
+        {
+            Assert.Single(new HashSet<TemplateEntry> { TemplateEntry.CreateExisting("RX", Target.NrmPrescription, "RX"), TemplateEntry.CreateExisting("RX", Target.CiiPrescription, "RX") });
+            var field = new FieldConfiguration("RxNum") { Label = "Rx #: ", Line = 1, Column = 1 };
+            Assert.Single(new HashSet<FieldConfiguration> { field, field.Copy() });
+            Assert.Single(new HashSet<ParameterEntity> { new ParameterEntity("13", "MEDICINE CLINIC"), new ParameterEntity("13", null) });
         }
 
         [Theory]

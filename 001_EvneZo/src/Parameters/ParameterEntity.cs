@@ -32,7 +32,7 @@ namespace EvneZo.Parameters
 
         public override int GetHashCode()
         {
-            return Id.GetHashCode() ^ Name.GetHashCode();
+            return Id != null ? Id.GetHashCode() : 0;
         }
     }
 }

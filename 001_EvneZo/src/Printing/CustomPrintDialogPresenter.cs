@@ -93,7 +93,7 @@ namespace EvneZo.Printing
         private readonly ITemplateRepository _templateRepo;
         /// <summary>
         /// Template lists per target, filled by Execute. ValidateAndAct reads the first entry of
-        /// each list, so First() throws InvalidOperationException when a list is empty.
+        /// each list; an empty list leaves that group without items.
         /// </summary>
         private List<TemplateEntry> _nrmTemplates;
         private List<TemplateEntry> _ciiTemplates;
@@ -333,13 +333,15 @@ namespace EvneZo.Printing
             _dlg.SelectNrmTemplate(selectedNrmIndex);
             _dlg.SelectC35Template(selectedC35Index);
             _dlg.SetDefaultPrinters(nrmPrinter, ciiPrinter, c35Printer);
-            // Prints without showing the dialog only when four things hold: an NRM default printer
-            // exists, NRM and CII default templates were both found, and the saved prompt setting
-            // is explicitly false. A null Prompt counts as true. The C35 default is not checked.
-            // PrintActivated acts on whatever printer and template fields have been stored by this
-            // point.
+            // Prints without showing the dialog only when these hold: an NRM default printer
+            // exists, NRM and CII default templates were both found, every required group has a
+            // template and the CII and C35 groups, when required, a printer selected by this
+            // point, and the saved prompt setting is explicitly false. A null Prompt counts as
+            // true. PrintActivated acts on whatever printer and template fields have been stored
+            // by this point.
             if (nrmPrinter.HasValue && selectedNrmIndex != -1 &&
-                selectedCiiIndex != -1 &&
+                selectedCiiIndex != -1 && !TemplateSelectionMissing() &&
+                (!CiiRequired || _ciiPrinter.HasValue) && (!C35Required || _c35Printer.HasValue) &&
                 !_promptSettingRepo.Get(ParameterLevel.All).Prompt.GetValueOrDefault(true))
             {
                 PrintActivated();
@@ -401,9 +403,9 @@ namespace EvneZo.Printing
 
             // The first template's Target picks which item target name this group keeps, compared
             // as the upper-cased enum name. If that list's first target is NrmPrescription, only
-            // items whose Target prints as "NRMPRESCRIPTION" stay. Any other target leaves the
-            // group null.
-            Target t = _nrmTemplates.First().Target;
+            // items whose Target prints as "NRMPRESCRIPTION" stay. Any other target, or an empty
+            // list, leaves the group null.
+            Target? t = _nrmTemplates.Select(e => (Target?)e.Target).FirstOrDefault();
             if (t == Target.NrmOrderForSignature)
             {
                 nrmPrintItems = items.Where(c => _nrmPrinter.HasValue && c.Target.ToString().ToUpper() == "NRMORDERFORSIGNATURE");
@@ -418,7 +420,7 @@ namespace EvneZo.Printing
             }
 
             // CII uses the same selection by the first entry of the CII template list.
-            t = _ciiTemplates.First().Target;
+            t = _ciiTemplates.Select(e => (Target?)e.Target).FirstOrDefault();
             if (t == Target.CiiOrderForSignature)
             {
                 ciiPrintItems = items.Where(c => _ciiPrinter.HasValue && c.Target.ToString().ToUpper() == "CIIORDERFORSIGNATURE");
@@ -432,7 +434,7 @@ namespace EvneZo.Printing
                 ciiPrintItems = items.Where(c => _ciiPrinter.HasValue && c.Target.ToString().ToUpper() == "CIIRECEIPT");
             }
 
-            t = _c35Templates.First().Target;
+            t = _c35Templates.Select(e => (Target?)e.Target).FirstOrDefault();
             if (t == Target.C35OrderForSignature)
             {
                 c35PrintItems = items.Where(c => _c35Printer.HasValue &&
@@ -523,7 +525,7 @@ namespace EvneZo.Printing
             IEnumerable<PrintItem> nrmPrintItems = null;
             IEnumerable<PrintItem> c35PrintItems = null;
 
-            Target t = _nrmTemplates.First().Target;
+            Target? t = _nrmTemplates.Select(e => (Target?)e.Target).FirstOrDefault();
             if (t == Target.NrmOrderForSignature)
             {
                 nrmPrintItems = items.Where(c => _nrmPrinter.HasValue && c.Target.ToString().ToUpper() == "NRMORDERFORSIGNATURE");
@@ -537,7 +539,7 @@ namespace EvneZo.Printing
                 nrmPrintItems = items.Where(c => _nrmPrinter.HasValue && c.Target.ToString().ToUpper() == "NRMRECEIPT");
             }
 
-            t = _ciiTemplates.First().Target;
+            t = _ciiTemplates.Select(e => (Target?)e.Target).FirstOrDefault();
             if (t == Target.CiiOrderForSignature)
             {
                 ciiPrintItems = items.Where(c => _ciiPrinter.HasValue && c.Target.ToString().ToUpper() == "CIIORDERFORSIGNATURE");
@@ -551,7 +553,7 @@ namespace EvneZo.Printing
                 ciiPrintItems = items.Where(c => _ciiPrinter.HasValue && c.Target.ToString().ToUpper() == "CIIRECEIPT");
             }
 
-            t = _c35Templates.First().Target;
+            t = _c35Templates.Select(e => (Target?)e.Target).FirstOrDefault();
             if (t == Target.C35OrderForSignature)
             {
                 c35PrintItems = items.Where(c => _c35Printer.HasValue &&

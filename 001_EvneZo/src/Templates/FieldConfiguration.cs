@@ -42,7 +42,7 @@ namespace EvneZo.Templates
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return TemplateItemID != null ? TemplateItemID.GetHashCode() : 0;
         }
     }
 }

@@ -71,13 +71,14 @@ namespace EvneZo.Templates
         }
 
         /// <summary>
-        /// The copy goes through UpdateFont, so a source whose FontFamily is null or empty, or
-        /// whose size is not positive, throws here instead of being copied.
+        /// The font is copied as it stands, so a source without one, such as a template loaded
+        /// from a file without a font, gives a copy without one.
         /// </summary>
         public Template DeepCopy()
         {
             var template = new Template();
-            template.UpdateFont(FontFamily, FontEmSize);
+            template.FontFamily = FontFamily;
+            template.FontEmSize = FontEmSize;
             foreach (var config in _itemConfigs) 
             { 
                 template.AddItemConfiguration(config.Copy()); 

@@ -56,12 +56,12 @@ namespace EvneZo.Templates
         }
 
         /// <summary>
-        /// Starts from the target's hash and XORs in Id and Name only when each is non-empty, so a
-        /// new entry's hash depends on its target and name alone.
+        /// Starts from 0 and XORs in Id and Name only when each is non-empty, so a new entry's hash
+        /// depends on its name alone, as its equality does.
         /// </summary>
         public override int GetHashCode()
         {
-            int ret = Target.GetHashCode();
+            int ret = 0;
             if (!string.IsNullOrEmpty(Id))
             {
                 ret ^= Id.GetHashCode();

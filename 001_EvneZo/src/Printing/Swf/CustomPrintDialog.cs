@@ -86,18 +86,20 @@ namespace EvneZo.Printing.Swf
       /// </summary>
       public void ShowPreview(PrintCommand command)
       {
-         var previewDialog = new PrintPreviewDialog
+         using (var document = _printMapper.Map(command))
+         using (var previewDialog = new PrintPreviewDialog
                              {
-                                Document = _printMapper.Map(command),
+                                Document = document,
                                 UseAntiAlias = true,
                                 Width = 600,
                                 Height = 800
-                             };
+                             })
+         {
+            if (command.Items.Any())
+               previewDialog.Text = string.Format("{0} Preview", command.Items.First().Target);
 
-         if (command.Items.Any())
-            previewDialog.Text = string.Format("{0} Preview", command.Items.First().Target);
-
-         previewDialog.ShowDialog();
+            previewDialog.ShowDialog();
+         }
       }
 
       /// <summary>

@@ -54,12 +54,13 @@ namespace EvneZo.Printing.Swf
                 // The query targets root\cimv2 on the server taken from the name, so "\\srv\queue" is
                 // queried on srv and a local printer on ".". Where WMI is missing, as under Mono,
                 // making the searcher throws, which the last handler below logs.
-                var qry = new ManagementObjectSearcher(@"\\" + printer.GetWmiServerName() + @"\root\cimv2",
+                using var qry = new ManagementObjectSearcher(@"\\" + printer.GetWmiServerName() + @"\root\cimv2",
                                                        string.Format(QUERY_STRING, EscapeWqlString(printer.Name)));
                 // The search runs here, inside the try, so connection failures fall into the
                 // handlers below. If several rows match, the last one wins. If none match, every
                 // detail stays at its default.
-                foreach (ManagementObject result in qry.Get())
+                using var results = qry.Get();
+                foreach (ManagementObject result in results)
                 {
                     details.Comment = GetPropertyString(result, "Comment");
                     details.Status = GetPropertyString(result, "Status");
