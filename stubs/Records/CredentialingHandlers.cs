@@ -161,12 +161,14 @@ namespace CIA_CSS.Records
         }
 
         /// <summary>
-        /// The pending logical access, facIEN^facName^facDEA^flag^changedByName^on; empty when none.
+        /// The pending logical access, facIEN^facName^facDEA^flag^changedByName^on; empty when none;
+        /// 0^message when it names no known facility.
         /// </summary>
         [Rpc("BEHOEP2 LDPNDGLA")]
         private string PendingLogicalAccess(object[] args)
         {
             var access = User(Arg(args, 0))?.Element("pending")?.Element("access");
+            if (access != null && Facility((string)access.Attribute("facility")) == null) return "0^No facility with IEN " + (string)access.Attribute("facility");
             return access == null ? "" : AccessLine(access) + "^" + (string)User((string)access.Attribute("by"))?.Attribute("name") + "^" + (string)access.Attribute("on");
         }
 

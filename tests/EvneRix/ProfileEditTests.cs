@@ -13,7 +13,9 @@ using EvneRix.Controls;
 using EvneRix.Core;
 using EvneRix.Models;
 using EvneRix.ProfileEdit;
+using EvneRix.SecureID;
 using EvneRix.Validators;
+using Org.BouncyCastle.Asn1.X509;
 using Xunit;
 using static Tests.EvneRix.Dialogs;
 using static Tests.EvneRix.TestSession;
@@ -130,14 +132,33 @@ namespace Tests.EvneRix
             {
                 Open(container, "108", "PHYSICIAN,PAULA R", view =>
                 {
-                    view.Presenter.ChangeCRL("[1]CRL Distribution Point\r\n     Full Name:\r\n          URL=http://crl.test-health.example/issuing.crl\r\n");
                     view.Presenter.ChangeCertSerial("5A17C0DE01");
                     Assert.False(view.Presenter.CanAssignCert(out var error));
+                    view.Presenter.ChangeCRL("[1]CRL Distribution Point\r\n     Full Name:\r\n          URL=http://crl.test-health.example/issuing.crl\r\n");
+                    Assert.False(view.Presenter.CanAssignCert(out error));
                     Assert.Equal("The certificate 5A17C0DE01 is already assigned to PROVIDER,PAUL A", error);
                     view.Presenter.ChangeCertSerial("0C0FFEE3");
                     Assert.True(view.Presenter.CanAssignCert(out error));
                 });
             }
+            // Records equal by serial, thumbprint and expiry are one, whatever else they hold.
+            Assert.Single(new System.Collections.Generic.HashSet<CertInfo> { new CertInfo { Serial = "5A17C0DE01", CRL = "http://a" }, new CertInfo { Serial = "5A17C0DE01", PublicKey = "MIIB" } });
+        }
+
+        [Fact]
+        public void ChosenCertificate_GivesItsSerialThumbprintAndRevocationListAddress()
+        {
+            var crl = new CrlDistPoint(new[] { new DistributionPoint(new DistributionPointName(new GeneralNames(
+                new GeneralName(GeneralName.UniformResourceIdentifier, "http://crl.test-health.example/issuing.crl"))), null, null) });
+            var cert = SELBEVO.CertificateTests.MakeCert("0C0FFEE5", DateTime.UtcNow.AddDays(-1), DateTime.UtcNow.AddDays(30),
+                gen => gen.AddExtension(X509Extensions.CrlDistributionPoints, false, crl));
+
+            var identity = new SecureIdentity(cert);
+
+            Assert.Equal("0C0FFEE5 " + cert.Thumbprint, identity.SerialNumber + " " + identity.Thumbprint);
+            // A note after the address, as some issuers add, is dropped.
+            Assert.Equal("http://crl.managed.entrust.com/server3.crl", Util.RevocationListFormatter.ParseCrlList(
+                "[1]CRL Distribution Point\r\n     Full Name:\r\n          URL=http://crl.managed.entrust.com/server3.crl (base CRL 342 - 2016-10-14 18:08:38 GMT)\r\n"));
         }
 
         [Theory]
@@ -181,6 +202,7 @@ namespace Tests.EvneRix
         [InlineData("SMITH,JOHN A", "JOHN A. SMITH", MiddleNameOption.Initial, 0)]
         [InlineData("SMITH,JON", "JOHN SMITH -S", MiddleNameOption.Ignore, 1)]
         [InlineData("DELA CRUZ,MARIA", "MARIA DE LACRUZ", MiddleNameOption.Ignore, 0)]
+        [InlineData("BC,BA-AA", "CC CA", MiddleNameOption.Ignore, 5)]
         public void NameDistance_ComparesTheRecordNameWithTheCertificateName(string person, string certificate, MiddleNameOption middle, int distance)
         {
             Assert.Equal(distance, new RpmsName(person).DistanceFrom(certificate, middle));

@@ -88,6 +88,24 @@ namespace Tests.EvneRix
         }
 
         [Fact]
+        public void UnverifiedProfile_ReportsAFailedPendingAccessRead_AndKeepsTheCurrentAccess()
+        {
+            using (var records = new RecordsFile("102"))
+            {
+                records.Edit(root => root.Element("users").Elements("user").Single(u => (string)u.Attribute("ien") == "103").Element("pending")
+                    .Add(new XElement("access", new XAttribute("facility", "9"), new XAttribute("enabled", "0"), new XAttribute("by", "101"))));
+                var notifications = new RecordedNotifications();
+                using (var container = TestSession.Start(notifications))
+                {
+                    var profile = container.Resolve<IProviderProfileService>().GetUnverifiedProfile("103");
+
+                    Assert.Equal(profile.PreviousLogicalAccess, profile.LogicalAccess);
+                    Assert.Contains("No facility with IEN 9", notifications.Shown.Single());
+                }
+            }
+        }
+
+        [Fact]
         public void Validate_RefusesADeaOrVaNumberThatAnotherProviderHolds()
         {
             using (new RecordsFile("101"))

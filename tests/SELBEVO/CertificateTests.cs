@@ -25,7 +25,7 @@ namespace Tests.SELBEVO
 {
     public class CertificateTests
     {
-        private static X509Certificate2 MakeCert(string serial, DateTime notBefore, DateTime notAfter)
+        internal static X509Certificate2 MakeCert(string serial, DateTime notBefore, DateTime notAfter, Action<X509V3CertificateGenerator> extend = null)
         {
             var keys = new RsaKeyPairGenerator();
             keys.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(new SecureRandom(), 1024));
@@ -37,6 +37,7 @@ namespace Tests.SELBEVO
             gen.SetNotBefore(notBefore);
             gen.SetNotAfter(notAfter);
             gen.SetPublicKey(pair.Public);
+            extend?.Invoke(gen);
             return new X509Certificate2(gen.Generate(new Asn1SignatureFactory("SHA256WITHRSA", pair.Private)).GetEncoded());
         }
 

@@ -43,7 +43,7 @@ namespace EvneRix.Common
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ToBool().GetHashCode();
         }
 
         public static FilemanBoolean Parse(string data)
@@ -93,7 +93,7 @@ namespace EvneRix.Common
         {
             // Writes the value as MM/dd/yyyy@HH:mm, a form that Parse can read back once '@' is
             // replaced by a space.
-            return !Value.HasValue ? "" : Value.Value.ToString("MM/dd/yyyy@HH:mm")?.ToUpper() ?? "";
+            return !Value.HasValue ? "" : Value.Value.ToString("MM/dd/yyyy@HH:mm", CultureInfo.InvariantCulture)?.ToUpper() ?? "";
         }
 
         public override bool Equals(object obj)
@@ -106,7 +106,7 @@ namespace EvneRix.Common
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Value.GetHashCode();
         }
 
         public static FilemanDateTime Parse(string data)
@@ -114,9 +114,9 @@ namespace EvneRix.Common
             if (string.IsNullOrEmpty(data)) return new FilemanDateTime(); // return default with null value
 
             var buffer = data.Replace("@", " ");
-            // DateTime.Parse uses the current culture and throws FormatException on text it cannot
-            // read.
-            return new FilemanDateTime { Value = DateTime.Parse(buffer) };
+            // DateTime.Parse reads month-first text whatever the current culture, and throws
+            // FormatException on text it cannot read.
+            return new FilemanDateTime { Value = DateTime.Parse(buffer, CultureInfo.InvariantCulture) };
         }
 
         public static implicit operator DateTime? (FilemanDateTime dateTime)

@@ -137,7 +137,7 @@ namespace EvneRix.Common
                             {
                                 subjectWords[subjectIndex].DistanceOverride = 0;
                                 subjectWords[subjCompositeIndex].DistanceOverride = 0;
-                                targetUsed[subjectIndex] = targetUsed[subjCompositeIndex] = true;
+                                targetUsed[subjectWords[subjectIndex].WordIndex] = targetUsed[subjectWords[subjCompositeIndex].WordIndex] = true;
                             }
                         }
                     }
@@ -232,8 +232,9 @@ namespace EvneRix.Common
 
                                 nearestWordIndex = nearestFinding.WordIndex;
                             }
-                            // When no candidate was claimed, index is replaced by the position of
-                            // the first target that is neither used nor matched.
+                            // When no candidate was claimed, index is replaced by the position, in
+                            // this subject's comparisons, of the first target that is neither used
+                            // nor matched.
                             if (index == Targets.Count)
                             {
                                 for (int flex = 0; flex < targetUsed.Length; flex++)
@@ -241,7 +242,7 @@ namespace EvneRix.Common
                                     // subject wasn't paired with a nearest neighbor, so pick the first one available
                                     if (!targetUsed[flex] && !SubjectWords.Any(x => x.MatchedToTargetIndex == Targets[flex].Index))
                                     {
-                                        index = flex;
+                                        index = subject.Comparisons.IndexOf(subject.ComparisonWithIndex(Targets[flex].Index));
                                         break;
                                     }
                                 }

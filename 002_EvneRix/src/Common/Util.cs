@@ -63,10 +63,10 @@ namespace EvneRix.Common
             /// </summary>
             static Regex crlEndpointRegex = new Regex("URL=(http.*)\\n?", RegexOptions.Compiled | RegexOptions.Multiline);
             /// <summary>
-            /// Matches an address starting with http: inside parentheses at the very end of the
-            /// captured text.
+            /// Matches an address followed by a note inside parentheses at the very end of the
+            /// captured text, and captures the address.
             /// </summary>
-            static Regex parenthesesCheckRegex = new Regex(@"\((http:.*?)\)\s?$", RegexOptions.Singleline | RegexOptions.Compiled);
+            static Regex parenthesesCheckRegex = new Regex(@"^(http.*?)\s*\(.*\)\s?$", RegexOptions.Singleline | RegexOptions.Compiled);
 
             public static string ParseCrlList(string crlList)
             {

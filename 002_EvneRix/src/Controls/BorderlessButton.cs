@@ -12,7 +12,7 @@ namespace EvneRix.Controls
         protected override void OnPaint(PaintEventArgs pevent)
         {
             base.OnPaint(pevent);
-            pevent.Graphics.DrawRectangle(new Pen(BackColor, 5F), ClientRectangle);
+            using (var pen = new Pen(BackColor, 5F)) pevent.Graphics.DrawRectangle(pen, ClientRectangle);
         }
     }
 }

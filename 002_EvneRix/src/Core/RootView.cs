@@ -37,6 +37,7 @@ namespace EvneRix.Core
             // Disposing with true runs the OnClose hook, which gives derived views a place to
             // release their own state.
             if (dispose) OnClose();
+            base.Dispose(dispose);
         }
     }
 }

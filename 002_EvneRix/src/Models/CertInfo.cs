@@ -40,8 +40,6 @@ namespace EvneRix.Models
             int code = 128421087;
             code = code * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Serial);
             code = code * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Thumbprint);
-            code = code * -1521134295 + EqualityComparer<string>.Default.GetHashCode(CRL);
-            code = code * -1521134295 + EqualityComparer<string>.Default.GetHashCode(PublicKey);
             code = code * -1521134295 + EqualityComparer<DateTime?>.Default.GetHashCode(Expiration);
             return code;
         }

@@ -410,12 +410,12 @@ namespace EvneRix.ProfileEdit
         }
 
         /// <summary>
-        /// Without a CRL the certificate can always be assigned; otherwise
+        /// Without a serial there is no certificate to check; otherwise
         /// the service checks the certificate serial.
         /// </summary>
         public bool CanAssignCert(out string error)
         {
-            if (string.IsNullOrEmpty(modifiedProfile.CertCRL))
+            if (string.IsNullOrEmpty(modifiedProfile.CertSerial))
             {
                 error = null;
                 return true;

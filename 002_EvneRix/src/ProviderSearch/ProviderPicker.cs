@@ -23,14 +23,16 @@ namespace EvneRix.ProviderSearch
 
         public Provider PickProvider()
         {
-            var view = container.Resolve<IProviderSearchView>() as ProviderSearchView;
-            var presenter = container.Resolve<ProviderSearchPresenter>();
+            using (var view = container.Resolve<IProviderSearchView>() as ProviderSearchView)
+            {
+                var presenter = container.Resolve<ProviderSearchPresenter>();
 
-            view.Presenter = presenter;
-            view.StartPosition = FormStartPosition.CenterParent;
-            presenter.AttachView(view);        
+                view.Presenter = presenter;
+                view.StartPosition = FormStartPosition.CenterParent;
+                presenter.AttachView(view);        
 
-            return view.ShowDialog() == DialogResult.OK ? presenter.SelectedProvider : null;
+                return view.ShowDialog() == DialogResult.OK ? presenter.SelectedProvider : null;
+            }
         }
     }
 }

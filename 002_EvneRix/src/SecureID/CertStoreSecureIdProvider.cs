@@ -93,7 +93,7 @@ namespace EvneRix.SecureID
             // The constructor checks again because it can be handed any certificate, not only ones
             // that passed RemoveNoCRL; a missing CRL Distribution Points extension throws.
             var exts = cert.Extensions.Cast<X509Extension>();
-            var crlExt = exts.FirstOrDefault(x => x.Oid.FriendlyName == "CRL Distribution Points");
+            var crlExt = exts.FirstOrDefault(x => x.Oid.Value == "2.5.29.31");
             if (  crlExt == null)
                 throw new System.InvalidOperationException("This certificate does not define a Certificate Revocation List extension.\n This is required to verify provider credentials.");
             
@@ -248,9 +248,9 @@ namespace EvneRix.SecureID
 
         protected void RemoveNoCRL(X509Certificate2Collection certs)
         {
-            // Matches on the same OID friendly name that SecureIdentity requires, so every
-            // certificate kept here can be turned into a SecureIdentity.
-            var removed = certs.RemoveWhere(x => !x.Extensions.Cast<X509Extension>().Any(y => y.Oid.FriendlyName == "CRL Distribution Points"));
+            // Matches on the same OID (CRL Distribution Points) that SecureIdentity requires, so
+            // every certificate kept here can be turned into a SecureIdentity.
+            var removed = certs.RemoveWhere(x => !x.Extensions.Cast<X509Extension>().Any(y => y.Oid.Value == "2.5.29.31"));
             foreach (var cert in removed)
                 Trace.WriteLine($"Removed Certificate '{cert.SerialNumber}' from consideration. It does not support the CRL extension required for certificate validation.");
         }

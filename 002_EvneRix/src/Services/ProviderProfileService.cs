@@ -328,6 +328,7 @@ namespace EvneRix.Services
             catch (Exception ex)
             {
                 notificationService.RpcError( ex, "BEHOEP2 LDPNDGLA", "Error Loading Pending Logical Access");                
+                return null;
             }            
 
             if(!string.IsNullOrEmpty(result))

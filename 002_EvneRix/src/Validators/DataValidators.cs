@@ -62,7 +62,7 @@ namespace EvneRix.Validators
 
             vaNumber = vaNumber?.ToUpper() ?? "";
 
-            if (vaNumber.Length < 3 || vaNumber.Length > 10)
+            if (vaNumber.Length < 3 || vaNumber.Length > 10 || vaNumber.Contains(" "))
             {
                 return false;
             }
@@ -118,6 +118,10 @@ namespace EvneRix.Validators
             if (!char.IsLetter(Convert.ToChar(deaNumber[1])))
             {
                 errorMessage = "DEA# FORMAT MISMATCH -- CHECK SECOND LETTER";
+                return false;
+            }
+            if (!Regex.IsMatch(deaNumber.Substring(2), @"^[0-9]{7}$"))
+            {
                 return false;
             }
 

@@ -125,9 +125,9 @@ namespace EvneRix.VerifierEdit
 
         public bool CanAssignCert(out string error)
         {
-            // A null CertCRL skips the service check and reports the certificate as assignable,
-            // with no error.
-            if (this.modifiedProfile.CertCRL==null) {
+            // A certificate without a serial skips the service check and is reported as
+            // assignable, with no error.
+            if (string.IsNullOrEmpty(this.modifiedProfile.CertSerial)) {
                 error = null;
                 return true;
             }

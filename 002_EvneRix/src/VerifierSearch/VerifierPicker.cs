@@ -23,14 +23,16 @@ namespace EvneRix.VerifierSearch
 
         public Verifier PickVerifier()
         {
-            var view = container.Resolve<IVerifierSearchView>() as VerifierSearchView;
-            var presenter = container.Resolve<VerifierSearchPresenter>();
+            using (var view = container.Resolve<IVerifierSearchView>() as VerifierSearchView)
+            {
+                var presenter = container.Resolve<VerifierSearchPresenter>();
 
-            view.Presenter = presenter;
-            view.StartPosition = FormStartPosition.CenterParent;
-            presenter.AttachView(view);
+                view.Presenter = presenter;
+                view.StartPosition = FormStartPosition.CenterParent;
+                presenter.AttachView(view);
 
-            return view.ShowDialog() == DialogResult.OK ? presenter.SelectedVerifier : null;
+                return view.ShowDialog() == DialogResult.OK ? presenter.SelectedVerifier : null;
+            }
         }
     }
 }
