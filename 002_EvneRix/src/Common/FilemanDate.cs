@@ -5,6 +5,7 @@
  */
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace EvneRix.Common
 {
@@ -17,9 +18,9 @@ namespace EvneRix.Common
         {
             if (Value == null) return "";
             DateTime d = (DateTime)Value;
-            // Gives the month abbreviation of the current culture in upper case, then the unpadded
-            // day, a comma and the year, with no space after the comma.
-            return $"{d.ToString("MMM").ToUpper()} {d.Day},{d.Year}";
+            // Gives the English month abbreviation in upper case, then the unpadded day, a comma
+            // and the year, with no space after the comma.
+            return $"{d.ToString("MMM", CultureInfo.InvariantCulture).ToUpper()} {d.Day},{d.Year}";
         }
         public override bool Equals(object obj)
         {
@@ -29,14 +30,14 @@ namespace EvneRix.Common
             return false;
         }
 
-        public override int GetHashCode() => base.GetHashCode();
+        public override int GetHashCode() => Value.GetHashCode();
         public static FilemanDate Parse(string data)
         {
             if (string.IsNullOrEmpty(data)) return new FilemanDate();
             // Record-system text can join the date and the time with '@', so it is replaced by a
             // space before DateTime.Parse reads the text.
             string clean = data.Replace("@", " ");
-            return new FilemanDate { Value = DateTime.Parse(clean) };
+            return new FilemanDate { Value = DateTime.Parse(clean, CultureInfo.InvariantCulture) };
         }
 
         public static implicit operator DateTime?(FilemanDate dateTime)
