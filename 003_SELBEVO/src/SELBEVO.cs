@@ -76,15 +76,16 @@ namespace SELBEVO
         }
 
         /// <summary>
-        /// Releases the user and session, where they are COM objects, on both paths, including the
-        /// finalizer path where disposing is false; the flag turns a second call into a no-op.
+        /// Releases the user and session, where they are COM objects, only on an explicit Dispose;
+        /// the finalizer path only marks the object as disposed. The flag turns a second call into
+        /// a no-op.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
             if (!disposedValue)
             {
-                if (user != null && Marshal.IsComObject(user)) Marshal.ReleaseComObject(user);
-                if (session != null && Marshal.IsComObject(session)) Marshal.ReleaseComObject(session);
+                if (disposing && user != null && Marshal.IsComObject(user)) Marshal.ReleaseComObject(user);
+                if (disposing && session != null && Marshal.IsComObject(session)) Marshal.ReleaseComObject(session);
                 session = null;
                 user = null;
                 disposedValue = true;

@@ -44,8 +44,9 @@ namespace SELBEVO.Crypto
             bool callbackCalled = false;
 
             var pinView = new PinInput.PinInputView();
-            // A null result closes the view and marks the callback as called but stores nothing.
-            var onCloseDelegate = new CloseCallback<CryptoInfo>(x => { callbackCalled = true; pinView.Close(); if (x != null) ActiveCryptoInfo = x; });
+            // A null result closes the view, marks the callback as called and clears any credential
+            // stored by an earlier call.
+            var onCloseDelegate = new CloseCallback<CryptoInfo>(x => { callbackCalled = true; pinView.Close(); ActiveCryptoInfo = x; });
 
             try
             {
@@ -57,6 +58,8 @@ namespace SELBEVO.Crypto
 
                 pinView.DataContext = vm;
                 pinView.ShowDialog();
+                // A window closed by its timer gives Timeout through the handler below.
+                if (pinView.TimedOut) throw new TimeoutException();
 
                 // Closing the window any other way skips the callback and counts as a cancel.
                 return (ActiveCryptoInfo != null && callbackCalled) ? Core.AuthenticationStatus.Success : Core.AuthenticationStatus.UserCanceled;

@@ -2,7 +2,7 @@
  * Holds the code-behind for the PIN window. It follows whichever PinInputViewModel is set as
  * DataContext, maps Return and Escape in the PIN box to the view model's verify and cancel
  * commands, and refocuses the box when a wrong PIN is reported. A ten-minute timer, started when
- * the window loads, closes the window if it is still open.
+ * the window loads, closes the window if it is still open and marks it as timed out.
  */
 using SELBEVO.Common;
 using SELBEVO.Crypto;
@@ -22,6 +22,11 @@ namespace SELBEVO.PinInput
 
         private System.Timers.Timer TimeoutTimer;
         private const double TimeoutMs = 600000;
+
+        /// <summary>
+        /// Set when the timer closed the window; the caller of ShowDialog reads it afterwards.
+        /// </summary>
+        public bool TimedOut { get; private set; }
 
         public PinInputView()
         {
@@ -94,10 +99,9 @@ namespace SELBEVO.PinInput
         {
             Dispatcher.Invoke(new Action(() =>
             {
+                TimedOut = true;
                 if (IsLoaded)
                     Close();
-
-                throw new TimeoutException();
             }), new object[0]);
         }
 
