@@ -98,6 +98,14 @@ namespace Tests.EvneRix
                         Assert.Equal(new[] { "EPCS41^103^PROVIDER,PAUL A", "EPCS41^103^PROVIDER,PAUL A" }, Audits(records));
                     });
             }
+            // No certificate on the profile, and the administrator does not go on without one.
+            using (var records = new RecordsFile("102"))
+            using (var container = Start(new RecordedNotifications(), new AnsweringSecondFactor()))
+                Open<ProfileVerifyPresenter, ProfileVerifyView>(container, new Provider { IEN = "101", Name = "CREDENTIAL,ANN MARIE" }, view =>
+                {
+                    Assert.False(PressOKCloses(view));
+                    Assert.NotNull(User(records, "101").Element("pending"));
+                });
         }
 
         [Fact]
