@@ -48,6 +48,14 @@ namespace Tests.EvneZo
             return new XmlNodePrintable(document.DocumentElement, "Drug");
         }
 
+        /// <summary>
+        /// The setting that turns the print prompt off for everyone.
+        /// </summary>
+        private static XElement PromptOff()
+        {
+            return new XElement("parameter", new XAttribute("name", "BEHORXF PRINT PROMPT"), new XAttribute("entity", "SYS"), new XAttribute("value", "0"));
+        }
+
         private static XElement[] Logged(RecordsFile records)
         {
             return records.Root.Element("printlog")?.Elements("print").ToArray() ?? new XElement[0];
@@ -152,8 +160,7 @@ namespace Tests.EvneZo
             Assert.Contains("PDF", PrinterSettings.InstalledPrinters.Cast<string>());
             using (var records = new RecordsFile())
             {
-                records.Edit(root => root.Element("parameters").Add(new XElement("parameter",
-                    new XAttribute("name", "BEHORXF PRINT PROMPT"), new XAttribute("entity", "SYS"), new XAttribute("value", "0"))));
+                records.Edit(root => root.Element("parameters").Add(PromptOff()));
                 string result = null;
 
                 var pdfs = PrintedPdfs(2, () => result = new PrintComponent().Print("<Orders>" + Amoxicillin + Oxycodone + "</Orders>"));
@@ -173,8 +180,7 @@ namespace Tests.EvneZo
             {
                 records.Edit(root =>
                 {
-                    root.Element("parameters").Add(new XElement("parameter",
-                        new XAttribute("name", "BEHORXF PRINT PROMPT"), new XAttribute("entity", "SYS"), new XAttribute("value", "0")));
+                    root.Element("parameters").Add(PromptOff());
                     root.Element("templates").Elements("template").Single(t => (string)t.Attribute("name") == "RX C35 STANDARD").Remove();
                 });
                 var component = new PrintComponent();
@@ -212,7 +218,7 @@ namespace Tests.EvneZo
                 // The CII default printer (no instance) is stored for the division the first seed
                 // user works in; the prompt is off for everyone.
                 records.Edit(root => root.Element("parameters").Add(
-                    new XElement("parameter", new XAttribute("name", "BEHORXF PRINT PROMPT"), new XAttribute("entity", "SYS"), new XAttribute("value", "0")),
+                    PromptOff(),
                     new XElement("parameter", new XAttribute("name", "BEHORXF DEFAULT PRINTER"), new XAttribute("entity", "DIV.`1"), new XAttribute("value", "PDF"))));
                 string result = null;
 
