@@ -126,9 +126,9 @@ namespace EvneZo.Printing
         /// Previews only the group whose accepted strings include templateType, for example
         /// "CIIPRESCRIPTION" for the CII group. Matching is exact and case-sensitive.
         /// </summary>
-        public void PreviewActivated2(string templateType)
+        public void TemplateTypePreviewActivated(string templateType)
         {
-            ValidateAndAct2(c => _dlg.ShowPreview(c), templateType);
+            ValidateAndActOnTemplateType(c => _dlg.ShowPreview(c), templateType);
         }
         public void CancelActivated()
         {
@@ -507,7 +507,7 @@ namespace EvneZo.Printing
         /// only on the group named by templateType and sets each item's Printer before calling the
         /// action.
         /// </summary>
-        private void ValidateAndAct2(Action<PrintCommand> action, string templateType) //templateType based on print preview option
+        private void ValidateAndActOnTemplateType(Action<PrintCommand> action, string templateType) //templateType based on print preview option
         {
             if (!_c35Printer.HasValue && !_ciiPrinter.HasValue && !_nrmPrinter.HasValue)
             {

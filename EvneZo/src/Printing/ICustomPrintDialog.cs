@@ -53,7 +53,7 @@ namespace EvneZo.Printing
 	{
 		void PrintActivated();
 		void PreviewActivated();
-		void PreviewActivated2(string templateType);
+		void TemplateTypePreviewActivated(string templateType);
 		void CancelActivated();
 		void PrinterSelected(Printer printer);
 		void PrinterUnselected();

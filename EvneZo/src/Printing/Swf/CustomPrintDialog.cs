@@ -468,17 +468,17 @@ namespace EvneZo.Printing.Swf
        /// </summary>
        private void btnNonCiiPrinterPreview_Click(object sender, EventArgs e)
       {
-         _observer.PreviewActivated2("NRMPRESCRIPTION");
+         _observer.TemplateTypePreviewActivated("NRMPRESCRIPTION");
       }
 
       private void btnCiiPrinterPreview_Click(object sender, EventArgs e)
       {
-         _observer.PreviewActivated2("CIIPRESCRIPTION");
+         _observer.TemplateTypePreviewActivated("CIIPRESCRIPTION");
       }
 
       private void btnC35PrintPreview_Click(object sender, EventArgs e)
       {
-         _observer.PreviewActivated2("C35PRESCRIPTION");
+         _observer.TemplateTypePreviewActivated("C35PRESCRIPTION");
       }
 
       /// <summary>
