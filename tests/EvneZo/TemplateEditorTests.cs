@@ -73,7 +73,7 @@ namespace Tests.EvneZo
             public void SetFieldColumn(int index, int column) { Rows[index].Column = column; }
             public void Run() { }
             public void Close() { Closed = true; }
-            public void ShowActiveOnRequredErrorMessage() { Messages.Add("active on required"); }
+            public void ShowActiveOnRequiredErrorMessage() { Messages.Add("active on required"); }
             public void ShowReprintRequiredErrorMessage() { Messages.Add("reprint required"); }
             public bool VerifyMarkInactive(TemplateEntry entry) { return ConfirmMarkInactive; }
             public string PromptForFreeTextFieldLabel() { return FreeTextLabel; }

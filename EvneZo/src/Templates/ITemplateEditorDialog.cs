@@ -45,7 +45,7 @@ namespace EvneZo.Templates
 		void Run();
 		void Close();
 
-		void ShowActiveOnRequredErrorMessage();
+		void ShowActiveOnRequiredErrorMessage();
 		/// <summary>
 		/// Returns whether the user confirmed retiring the entry.
 		/// </summary>

@@ -108,7 +108,7 @@ namespace EvneZo.Templates
             }
             if (_currentEntry.ActiveOn == null)
             {
-                _dlg.ShowActiveOnRequredErrorMessage();
+                _dlg.ShowActiveOnRequiredErrorMessage();
                 return;
             }
 

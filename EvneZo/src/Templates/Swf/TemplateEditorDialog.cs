@@ -243,7 +243,7 @@ namespace EvneZo.Templates.Swf
          Filling(() => fieldsGrid.Rows[index].Cells[columnColumn.Index].Value = column);
       }
 
-      public void ShowActiveOnRequredErrorMessage()
+      public void ShowActiveOnRequiredErrorMessage()
       {
          MessageBox.Show(this, "A new template needs an active-on date.", "Active On Required");
       }
