@@ -378,7 +378,7 @@ namespace EvneZo.Printing.Swf
       /// The dialog targets the printer named by the combo's display text, which is its Name via
       /// DisplayMember. It works on a fresh PageSettings that nothing keeps afterwards.
       /// </summary>
-      private void printer1Props_Click(object sender, EventArgs e)
+      private void nrmPrinterProps_Click(object sender, EventArgs e)
       {
          if (nrmPrinterComboBox.SelectedItem == null)
             return;
@@ -395,7 +395,7 @@ namespace EvneZo.Printing.Swf
       /// <summary>
       /// Same as the Non-CII handler, using the CII printer combo.
       /// </summary>
-      private void printer2Props_Click(object sender, EventArgs e)
+      private void ciiPrinterProps_Click(object sender, EventArgs e)
       {
          if (ciiPrinterComboBox.SelectedItem == null)
             return;
@@ -412,7 +412,7 @@ namespace EvneZo.Printing.Swf
       /// <summary>
       /// Same as the Non-CII handler, using the C35 printer combo.
       /// </summary>
-      private void printer3Props_Click(object sender, EventArgs e)
+      private void c35PrinterProps_Click(object sender, EventArgs e)
       {
          if (c35PrinterComboBox.SelectedItem == null)
             return;
@@ -767,7 +767,7 @@ namespace EvneZo.Printing.Swf
          nrmPrinterProps.TabIndex = 10;
          nrmPrinterProps.Text = "Properties...";
          nrmPrinterProps.UseVisualStyleBackColor = true;
-         nrmPrinterProps.Click += printer1Props_Click;
+         nrmPrinterProps.Click += nrmPrinterProps_Click;
          // 
          // ciiPrinterProps
          // 
@@ -777,7 +777,7 @@ namespace EvneZo.Printing.Swf
          ciiPrinterProps.TabIndex = 11;
          ciiPrinterProps.Text = "Properties...";
          ciiPrinterProps.UseVisualStyleBackColor = true;
-         ciiPrinterProps.Click += printer2Props_Click;
+         ciiPrinterProps.Click += ciiPrinterProps_Click;
          // 
          // c35PrinterProps
          // 
@@ -787,7 +787,7 @@ namespace EvneZo.Printing.Swf
          c35PrinterProps.TabIndex = 12;
          c35PrinterProps.Text = "Properties...";
          c35PrinterProps.UseVisualStyleBackColor = true;
-         c35PrinterProps.Click += printer3Props_Click;
+         c35PrinterProps.Click += c35PrinterProps_Click;
          // 
          // lblTemplate
          // 
