@@ -48,8 +48,7 @@ namespace EvneZo.Printing
             // Every row counts as selected, so this check only stops a batch with no orders at
             // all.
             System.Collections.Generic.List<BatchPrintItem> selecteds = (new List<BatchPrintItem>(_batchItems));
-            bool selectedsAny = selecteds.Any();
-            if(!selectedsAny)
+            if(!selecteds.Any())
             {
                 System.Windows.Forms.MessageBox.Show("No orders selected to print.");
                 return;
@@ -73,8 +72,7 @@ namespace EvneZo.Printing
 
             foreach (var printQueue in groupedItems)
             {
-                var PparmPrinter = printQueue.Key;
-                if (PparmPrinter != null)
+                if (printQueue.Key != null)
                 {
                     Printer printer = printQueue.Key.Value;
 
@@ -188,8 +186,7 @@ namespace EvneZo.Printing
             if ((param == null) || string.IsNullOrEmpty(param.TemplateName)) return null;
 
             var templateName = param.TemplateName;
-            var defaultEntry = TemplateEntry.CreateExisting(templateName, target, templateName);
-            return defaultEntry;
+            return TemplateEntry.CreateExisting(templateName, target, templateName);
         }
 
         private Printer? GetDefaultPrinter(Target target)

@@ -286,8 +286,7 @@ namespace EvneZo.Printing
             _dfltPrinterSettingsRepo = defaultPrinterSettingsRepository;
             _multiPerPageSettingsRepo = multiplePerPageSettingsRepository;
 
-            var printers = new List<Printer>(_printerRepo.GetAll());
-            _dlg.SetPrinters(printers);
+            _dlg.SetPrinters(new List<Printer>(_printerRepo.GetAll()));
         }
 
         public void Execute(IEnumerable<IPrintable> printables,
@@ -475,9 +474,8 @@ namespace EvneZo.Printing
                 // change before the callback fires changes the reported printer, and a cleared
                 // field makes Value throw.
                 nrmCmd.PrintedCallback = () => _callback(_nrmPrinter.Value, nrmItems);
-                PrintCommand cmdNrm = nrmCmd;
                 _sessionPrinter = _nrmPrinter;
-                action(cmdNrm);
+                action(nrmCmd);
             }
             // Same as the NRM command, for the CII group and its printer.
             if (_ciiPrinter.HasValue && ciiItems != null && CiiRequired)
@@ -485,9 +483,8 @@ namespace EvneZo.Printing
                 var ciiCmd = new PrintCommand(_ciiPrinter.Value, ciiItems);
                 ciiCmd.MultiplePerPage = _multiplePerPage;
                 ciiCmd.PrintedCallback = () => _callback(_ciiPrinter.Value, ciiItems);
-                PrintCommand cmdCii = ciiCmd;
                 _sessionPrinter = _ciiPrinter;
-                action(cmdCii);
+                action(ciiCmd);
             }
             // Same as the NRM command, for the C35 group and its printer.
             if (_c35Printer.HasValue && c35Items != null && C35Required)
@@ -495,9 +492,8 @@ namespace EvneZo.Printing
                 var c35Cmd = new PrintCommand(_c35Printer.Value, c35Items);
                 c35Cmd.MultiplePerPage = _multiplePerPage;
                 c35Cmd.PrintedCallback = () => _callback(_c35Printer.Value, c35Items);
-                var cmdC35 = c35Cmd;
                 _sessionPrinter = _c35Printer;
-                action(cmdC35);
+                action(c35Cmd);
             }
 
         }
@@ -591,7 +587,6 @@ namespace EvneZo.Printing
                     var nrmCmd = new PrintCommand(_nrmPrinter.Value, nrmItems);
                     nrmCmd.MultiplePerPage = _multiplePerPage;
                     nrmCmd.PrintedCallback = () => _callback(_nrmPrinter.Value, nrmItems);
-                    PrintCommand cmdNrm = nrmCmd;
                     // Sets the group printer on each item, so the preview sees which printer each
                     // item would use.
                     foreach (PrintItem x in nrmItems)
@@ -599,7 +594,7 @@ namespace EvneZo.Printing
                         x.Printer = _nrmPrinter;
                     }
                     _sessionPrinter = _nrmPrinter;
-                    action(cmdNrm);
+                    action(nrmCmd);
                 }
             }
             // Same as the NRM branch, gated by the CII strings and the CII printer.
@@ -610,13 +605,12 @@ namespace EvneZo.Printing
                     var ciiCmd = new PrintCommand(_ciiPrinter.Value, ciiItems);
                     ciiCmd.MultiplePerPage = _multiplePerPage;
                     ciiCmd.PrintedCallback = () => _callback(_ciiPrinter.Value, ciiItems);
-                    PrintCommand cmdCii = ciiCmd;
                     foreach (PrintItem x in ciiItems)
                     {
                         x.Printer = _ciiPrinter;
                     }
                     _sessionPrinter = _ciiPrinter;
-                    action(cmdCii);
+                    action(ciiCmd);
                 }
             }
             // Same as the NRM branch, gated by this block's accepted strings and the C35 printer.
@@ -627,13 +621,12 @@ namespace EvneZo.Printing
                     var c35Cmd = new PrintCommand(_c35Printer.Value, c35Items);
                     c35Cmd.MultiplePerPage = _multiplePerPage;
                     c35Cmd.PrintedCallback = () => _callback(_c35Printer.Value, c35Items);
-                    var cmdC35 = c35Cmd;
                     foreach (PrintItem x in c35Items)
                     {
                         x.Printer = _c35Printer;
                     }
                     _sessionPrinter = _c35Printer;
-                    action(cmdC35);
+                    action(c35Cmd);
                 }
             }
         }
