@@ -93,7 +93,7 @@ namespace EvneZo.Printing
 
             // Loads the stored prompt for the new level. A null parameter gives null, which the
             // dialog receives as having no value.
-            _printPrompt = _promptRepo.Get((ParameterTarget) level)?.Prompt;
+            _printPrompt = _promptRepo.Get(level)?.Prompt;
             _dlg.SetPrintPrompt(_printPrompt);
         }
 
@@ -248,8 +248,8 @@ namespace EvneZo.Printing
             if (_promptLevel == null)
                 return;
 
-            // The level is cast to a ParameterTarget so it can be used as the key.
-            _promptRepo.Set((ParameterTarget) _promptLevel.Value, new PrintPromptParameter {Prompt = _printPrompt});
+            // The level converts implicitly to a ParameterTarget so it can be used as the key.
+            _promptRepo.Set(_promptLevel.Value, new PrintPromptParameter {Prompt = _printPrompt});
         }
 
         private void SaveRxSetting()
