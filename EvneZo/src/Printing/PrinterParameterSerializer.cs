@@ -36,9 +36,9 @@ namespace EvneZo.Printing
                 var id = string.Empty;
                 var name = string.Empty;
                 if (fields.Length >= 1)
-                    id = fields[0];
+                    id = fields[ID_INDEX];
                 if (fields.Length >= 2)
-                    name = fields[1];
+                    name = fields[NAME_INDEX];
 
                 ret.Printer = new Printer(id, name);
             }
