@@ -468,7 +468,7 @@ namespace EvneZo.Templates
                 {
                     // Any item whose id contains FreeText, matched with case, is treated as free
                     // text.
-                    if (field.TemplateItemID != null && field.TemplateItemID.Contains("FreeText"))
+                    if (field.TemplateItemID != null && field.TemplateItemID.Contains(Field.FREE_TEXT_ID))
                     {
                         Field temp = Field.CreateFreeText(field.TemplateItemID);
                         temp.Description = field.TemplateItemID;
@@ -626,7 +626,7 @@ namespace EvneZo.Templates
             {
                 return new FieldConfiguration[0];
             }
-            return _template.Items.Where(i => i.TemplateItemID != null && i.TemplateItemID.Contains("FreeText"));
+            return _template.Items.Where(i => i.TemplateItemID != null && i.TemplateItemID.Contains(Field.FREE_TEXT_ID));
         }
 
         /// <summary>

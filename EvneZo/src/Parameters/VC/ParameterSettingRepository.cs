@@ -37,11 +37,11 @@ namespace EvneZo.Parameters.VC
             var args = new object[]
                            {
                                _parameterName,
-                               _serializer.Serialize(parameter) ?? "@",
+                               _serializer.Serialize(parameter) ?? Constants.CLEAR_PARAMETER_VAL,
                                target.ToParameterString()
                            };
             // The string returned by SETPAR is ignored.
-            _session.CallRPCStr("CIAVMRPC SETPAR", args);
+            _session.CallRPCStr(Constants.SET_XPAR_RPC, args);
         }
 
         public TParameter Get(ParameterTarget target)
@@ -53,7 +53,7 @@ namespace EvneZo.Parameters.VC
             // Every reply goes straight to Deserialize, even an empty one, so each serializer
             // decides what an empty or unknown reply means. PrintPromptParameterSerializer, for
             // instance, leaves Prompt null.
-            return _serializer.Deserialize(_session.CallRPCStr("CIAVMRPC GETPAR", args));
+            return _serializer.Deserialize(_session.CallRPCStr(Constants.GET_XPAR_RPC, args));
         }
 
         #endregion
@@ -97,11 +97,11 @@ namespace EvneZo.Parameters.VC
             var args = new object[]
                            {
                                _parameterName,
-                               _serializer.Serialize(parameter) ?? "@",
+                               _serializer.Serialize(parameter) ?? Constants.CLEAR_PARAMETER_VAL,
                                target.ToParameterString(),
                                _instToStringMapper.Map(instance)
                            };
-            _session.CallRPCStr("CIAVMRPC SETPAR", args);
+            _session.CallRPCStr(Constants.SET_XPAR_RPC, args);
         }
 
         public TParameter Get(ParameterTarget target, TInstance instance)
@@ -110,9 +110,9 @@ namespace EvneZo.Parameters.VC
             // two arguments.
             var args = new object[]
                            {
-                               _parameterName, target.ToParameterString(), _instToStringMapper.Map(instance), "B"
+                               _parameterName, target.ToParameterString(), _instToStringMapper.Map(instance), Constants.BOTH_XPAR_FMT
                            };
-            return _serializer.Deserialize(_session.CallRPCStr("CIAVMRPC GETPAR", args));
+            return _serializer.Deserialize(_session.CallRPCStr(Constants.GET_XPAR_RPC, args));
         }
 
         #endregion
