@@ -248,10 +248,10 @@ namespace EvneZo.Templates
             var index = _fieldItems.Count - 1;
             // No id is passed, so the row is found by index unless some row has an empty id. The
             // row is then enabled with the label and pushed into the template.
-            UpdateField(index, @field =>
+            UpdateField(index, f =>
             {
-                @field.Enabled = true;
-                @field.Label = label;
+                f.Enabled = true;
+                f.Label = label;
             });
             
             _dlg.SetFieldEnabled(index, true);
@@ -500,7 +500,7 @@ namespace EvneZo.Templates
         /// </summary>
         private void UpdateField(int index, Action<FieldLineItem> action, string fieldId = "")
         {
-            var fieldItem = _fieldItems.FirstOrDefault(fieldItem1 => fieldItem1.Id == fieldId) ??
+            var fieldItem = _fieldItems.FirstOrDefault(item => item.Id == fieldId) ??
                             _fieldItems[index];
 
             action(fieldItem);
