@@ -15,9 +15,9 @@ namespace EvneRix.Services
             this.session = session;
         }
 
-        public void Audit(string logId, params string[] paramters)
+        public void Audit(string logId, params string[] parameters)
         {
-            session.CallRPCStr("BEHOEP3 AUDTEVTS", string.Join("^", new[] { logId }.Concat(paramters)));
+            session.CallRPCStr("BEHOEP3 AUDTEVTS", string.Join("^", new[] { logId }.Concat(parameters)));
         }
     }
 }

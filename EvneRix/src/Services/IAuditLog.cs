@@ -5,6 +5,6 @@ namespace EvneRix.Services
 {
     interface IAuditLog
     {
-        void Audit(string logId, params string[] paramters);
+        void Audit(string logId, params string[] parameters);
     }
 }

@@ -14,7 +14,7 @@ namespace EvneRix.Services
     {
         List<PendingVerifications> GetPendingVerifications();
         ProviderProfileWithPendingChanges GetUnverifiedProfile(string ien);
-        bool VerifyProfile(string ien, string personName, string certName, ProfileType profilleType, out string errorMesssage);
+        bool VerifyProfile(string ien, string personName, string certName, ProfileType profileType, out string errorMessage);
         void UpdateLogicalAccessControl(string providerIEN, LogicalAccess access);
         bool DeletePendingChanges(string providerIEN);
         bool HasPendingVerifications(string ien);
