@@ -287,7 +287,7 @@ namespace EvneRix.VerifierEdit
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Credential Profile Verifier";
-            this.Shown += new System.EventHandler(this.ProfileEditView_Shown);
+            this.Shown += new System.EventHandler(this.VerifierEditView_Shown);
             this.ctxtMenuSelectCert.ResumeLayout(false);
             this.grpBoxCertInfo.ResumeLayout(false);
             this.grpBoxCertInfo.PerformLayout();

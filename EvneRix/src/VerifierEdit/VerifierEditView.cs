@@ -201,7 +201,7 @@ namespace EvneRix.VerifierEdit
             this.ctxtMenuSelectCert.Show(this.buttonCertSelect, pos);
         }
 
-        private void ProfileEditView_Shown(object sender, EventArgs e)
+        private void VerifierEditView_Shown(object sender, EventArgs e)
         {
             this.textBoxCertSerial.Focus();
             this.buttonOK.Focus();
