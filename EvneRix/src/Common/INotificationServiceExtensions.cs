@@ -11,15 +11,15 @@ namespace EvneRix.Common
     {
         public static void RpcError(this INotificationService me, Exception ex, string rpc, string title)
         {
-            string exdual = ex.Message;
+            string response = ex.Message;
             // A leading '0^' is dropped even when nothing follows it, which leaves an empty
             // response line.
-            if (exdual != null && exdual.StartsWith("0^"))
-                exdual = exdual.Substring("0^".Length);
+            if (response != null && response.StartsWith("0^"))
+                response = response.Substring("0^".Length);
 
             me.Error("Remote Procedure Error:\n\n" + 
                 "RPC - " + rpc + "\n" +
-                "Response - " + exdual,
+                "Response - " + response,
                 title ?? "Error in Remote Procedure Call");
         }
     }

@@ -149,16 +149,16 @@ namespace EvneRix.Common
                 /// </summary>
                 public void BuildComparisons()
                 {
-                    foreach (var founding in SubjectWords)
+                    foreach (var subject in SubjectWords)
                     {
                         foreach (var target in Targets)
                         {
                             // Identical words skip the Levenshtein computation and get 0 directly.
-                            var distance = founding.Word.Equals(target.Word) ? 0 : LevenshteinComparison.GetDistance(founding.Word, target.Word);
-                            var foundingComparison = new WordDistance(target.Word, distance, target.Index);
-                            founding.Comparisons.Add(foundingComparison);
+                            var distance = subject.Word.Equals(target.Word) ? 0 : LevenshteinComparison.GetDistance(subject.Word, target.Word);
+                            var comparison = new WordDistance(target.Word, distance, target.Index);
+                            subject.Comparisons.Add(comparison);
                         }
-                        founding.Comparisons = founding.Comparisons.OrderBy(x => x.Distance).ToList();
+                        subject.Comparisons = subject.Comparisons.OrderBy(x => x.Distance).ToList();
                     }
                 }
 

@@ -7,7 +7,7 @@ namespace EvneRix.Core
 {
     using System;
     using System.Windows.Forms;
-    using TS = System.Windows.Forms;
+    using WinForms = System.Windows.Forms;
 
     /// <summary>
     /// Implements an INotificationService using the .NET MessageBox api.
@@ -73,10 +73,10 @@ namespace EvneRix.Core
             // Each dialog result maps to the QuestionResponse of the same name.
             switch (response)
             {
-                case TS.DialogResult.Yes: return QuestionResponse.Yes;
-                case TS.DialogResult.No: return QuestionResponse.No;
-                case TS.DialogResult.OK: return QuestionResponse.Ok;
-                case TS.DialogResult.Cancel: return QuestionResponse.Cancel;
+                case WinForms.DialogResult.Yes: return QuestionResponse.Yes;
+                case WinForms.DialogResult.No: return QuestionResponse.No;
+                case WinForms.DialogResult.OK: return QuestionResponse.Ok;
+                case WinForms.DialogResult.Cancel: return QuestionResponse.Cancel;
                 // Any other result throws NotImplementedException with the result in its message;
                 // the two button sets used above offer no other result.
                 default: throw new NotImplementedException($"Unrecognized messagebox response: {response}");
