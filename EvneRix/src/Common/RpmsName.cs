@@ -112,7 +112,7 @@ namespace EvneRix.Common
                     List<SubjectWord> subjects = SubjectWords;
                     List<TargetWord> targets = Targets;
 
-                    bool[] targetUsed = new bool[SubjectWords.Count()];
+                    bool[] subjectUsed = new bool[SubjectWords.Count()];
                     // Words already matched exactly (override 0) take no part, while words without
                     // an override are treated as unresolved.
                     var subjectWords = subjects
@@ -124,7 +124,7 @@ namespace EvneRix.Common
 
                     for (int subjectIndex = 0; subjectIndex < subjectWords.Count; subjectIndex++)
                     {
-                        if (targetUsed[subjectWords[subjectIndex].WordIndex]) continue;
+                        if (subjectUsed[subjectWords[subjectIndex].WordIndex]) continue;
                         string subjectName = subjectWords[subjectIndex].Word;
 
                         for (int subjCompositeIndex = subjectIndex + 1;
@@ -137,7 +137,7 @@ namespace EvneRix.Common
                             {
                                 subjectWords[subjectIndex].DistanceOverride = 0;
                                 subjectWords[subjCompositeIndex].DistanceOverride = 0;
-                                targetUsed[subjectWords[subjectIndex].WordIndex] = targetUsed[subjectWords[subjCompositeIndex].WordIndex] = true;
+                                subjectUsed[subjectWords[subjectIndex].WordIndex] = subjectUsed[subjectWords[subjCompositeIndex].WordIndex] = true;
                             }
                         }
                     }

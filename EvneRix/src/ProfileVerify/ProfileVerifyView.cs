@@ -187,13 +187,13 @@ namespace EvneRix.ProfileVerify
         {
             set
             {
-                var profile = value;
+                var access = value;
 
                 // Checked is only set when it is not already true, so an unchanged state raises no
                 // CheckedChanged.
-                if (profile.Enabled && !this.radioEpcsEnabled.Checked)
+                if (access.Enabled && !this.radioEpcsEnabled.Checked)
                     this.radioEpcsEnabled.Checked = true;
-                else if (!profile.Enabled && !this.radioEpcsDisabled.Checked)
+                else if (!access.Enabled && !this.radioEpcsDisabled.Checked)
                     this.radioEpcsDisabled.Checked = true;
             }
         }

@@ -257,10 +257,10 @@ namespace EvneRix.SecureID
 
         protected void RemoveNotUsedForSigning(X509Certificate2Collection certs)
         {
-            // forClientAuth returns true for certificates to remove. That is any certificate with
+            // notUsedForSigning returns true for certificates to remove. That is any certificate with
             // no key usage extension, or one missing either DigitalSignature or NonRepudiation, so
             // only certificates with both bits set remain.
-            System.Func<X509Certificate2, bool> forClientAuth = cert =>
+            System.Func<X509Certificate2, bool> notUsedForSigning = cert =>
             {
                 var keyUsage = (X509KeyUsageExtension)cert.Extensions.Cast<X509Extension>().FirstOrDefault(x => x is X509KeyUsageExtension);
                 if ( keyUsage == null)
@@ -273,7 +273,7 @@ namespace EvneRix.SecureID
                 return !isDigitalSig || !isNonRepudiation;
             };
 
-            var removed = certs.RemoveWhere(forClientAuth);            
+            var removed = certs.RemoveWhere(notUsedForSigning);            
             foreach (var cert in removed)
                 Trace.WriteLine($"Removed Certificate '{cert.SerialNumber}' from consideration. It is not used for secure data signing");            
         }
