@@ -13,8 +13,7 @@ namespace EvneRix.Common
         {
             // Empty entries are dropped, so blank lines and a trailing delimiter produce no
             // elements.
-            string[] ary = data.Split(new string[] { delimiter }, StringSplitOptions.RemoveEmptyEntries);
-            return ary;
+            return data.Split(new string[] { delimiter }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public static bool ParseSuccess(string data, out string error)

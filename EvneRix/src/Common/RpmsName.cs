@@ -39,8 +39,7 @@ namespace EvneRix.Common
             /// </summary>
             public ComparisonResult(IEnumerable<string> a, IEnumerable<string> b)
             {
-                var SubjectToTarget = GenerateFor(a, b);
-                this.SubjectToTarget = SubjectToTarget;
+                this.SubjectToTarget = GenerateFor(a, b);
                 this.SubjectToTarget.MarkCompositeMatches();
             }
 
@@ -279,7 +278,7 @@ namespace EvneRix.Common
                 /// </summary>
                 public static SubjectWord ForMiddleInitial(string middleName, int distance)
                 {
-                    var res = new SubjectWord
+                    return new SubjectWord
                     {
                         Word = middleName,
                         Comparisons = new List<WordDistance>
@@ -287,7 +286,6 @@ namespace EvneRix.Common
                             new WordDistance(middleName, distance)
                         }
                     };
-                    return res;
                 }
                 /// <summary>
                 /// WordIndex records the word's position in the source sequence.

@@ -85,7 +85,6 @@ namespace EvneRix.Common
                     if (parenthesesMatch.Success)
                     {
                         // fix cases like: http://crl.managed.entrust.com/server3.crl (base CRL 342 - 2016-10-14 18:08:38 GMT)
-                        string temp = currentURL;
                         currentURL = parenthesesMatch.Groups[1].Value.ToString().Trim();
                     }
 

@@ -422,9 +422,8 @@ namespace EvneRix.ProfileEdit
             }
             // Passes the edited serial with this provider's IEN; the service sets error when it
             // refuses.
-            bool canAssignCert = providerProfileService.CanAssignCert(modifiedProfile.CertSerial, currentProfile.IEN,
+            return providerProfileService.CanAssignCert(modifiedProfile.CertSerial, currentProfile.IEN,
                 out error);
-            return canAssignCert;
         }
 
         private bool SaveProviderProfile()

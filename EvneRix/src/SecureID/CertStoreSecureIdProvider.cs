@@ -27,8 +27,7 @@ namespace EvneRix.SecureID
             // opened read-only.
             var store = new X509Store(StoreName.My);
             store.Open(OpenFlags.ReadOnly);
-            var certs = store.Certificates;
-            return certs;
+            return store.Certificates;
         }
 
         public override SecureIdentity RequestSecureIdentity(IEnumerable<string> subjectContains = null)

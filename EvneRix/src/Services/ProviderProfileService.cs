@@ -150,8 +150,7 @@ namespace EvneRix.Services
             result = string.Join("", split.ToArray());
             byte[] rawData = Convert.FromBase64String(result);
 
-            X509Certificate2 cert = new X509Certificate2(rawData);
-            return cert;
+            return new X509Certificate2(rawData);
         }
 
         private string GetPendingCertData(string ien)
@@ -333,8 +332,7 @@ namespace EvneRix.Services
 
             if(!string.IsNullOrEmpty(result))
             {
-                LogicalAccess access = LogicalAccess.Parse(result);
-                return access;
+                return LogicalAccess.Parse(result);
             }
 
             return null;
@@ -418,8 +416,7 @@ namespace EvneRix.Services
                     // Replies not starting with "0^" are judged by RPCHelper.ParseSuccess, which
                     // also sets errorMessage. On an exception errorMessage stays empty and the
                     // failure goes to the notification service.
-                    bool success = RPCHelper.ParseSuccess(result, out errorMessage);
-                    return success;
+                    return RPCHelper.ParseSuccess(result, out errorMessage);
                 }
                 catch (Exception ex)
                 {

@@ -131,8 +131,7 @@ namespace EvneRix.VerifierEdit
                 error = null;
                 return true;
             }
-            var canBeAssigned = this.profileService.CanAssignCert(this.modifiedProfile.CertSerial, this.currentProfile.IEN, out error);
-            return canBeAssigned;
+            return this.profileService.CanAssignCert(this.modifiedProfile.CertSerial, this.currentProfile.IEN, out error);
         }
         /// <summary>
         /// Validates the working copy rather than the text boxes, then requires an ESig for the
@@ -152,8 +151,7 @@ namespace EvneRix.VerifierEdit
         {
             // Only tests that ESig is non-null; it does not compare it to anything.
             var esig = MSC.VC.Common.VCInit.VCUser().ESig;
-            var isValid = esig!=null;
-            return isValid;
+            return esig!=null;
         }
         public bool ValidateForm(out string message)
         {
@@ -280,8 +278,7 @@ namespace EvneRix.VerifierEdit
         {
             // Sends every recorded modification for this profile's IEN; the return value is the
             // service's success flag.
-            var isValid = this.profileModificationService.UpdateProfile(this.currentProfile.IEN);
-            return isValid;
+            return this.profileModificationService.UpdateProfile(this.currentProfile.IEN);
         }
     }
 }
