@@ -42,7 +42,7 @@ namespace EvneRix.Common
 
         public static implicit operator DateTime?(FilemanDate dateTime)
         {
-            if (!dateTime.HasValue) return (DateTime?)null;
+            if (!dateTime.HasValue) return null;
             else return dateTime.Value ?? null;
         }
 

@@ -246,7 +246,7 @@ namespace EvneRix.ProfileEdit
             var fileChecked = (FilemanBoolean)status;
             AddToModifiedData("ScheduleIINarcotic", fileChecked);
 
-            modifiedProfile.ScheduleIINarcotic = (FilemanBoolean)status;
+            modifiedProfile.ScheduleIINarcotic = status;
         }
 
         public void ChangeScheduleIINonNarcotic(bool status)
@@ -254,7 +254,7 @@ namespace EvneRix.ProfileEdit
             var fileChecked = (FilemanBoolean)status;
             AddToModifiedData("ScheduleIINonNarcotic", fileChecked);
  
-            modifiedProfile.ScheduleIINonNarcotic  = (FilemanBoolean)status;
+            modifiedProfile.ScheduleIINonNarcotic  = status;
         }
 
         public void ChangeScheduleIIINarcotic(bool status)
@@ -262,31 +262,31 @@ namespace EvneRix.ProfileEdit
             var fileChecked = (FilemanBoolean)status;
             AddToModifiedData("ScheduleIIINarcotic", fileChecked);
 
-            modifiedProfile.ScheduleIIINarcotic = (FilemanBoolean)status;
+            modifiedProfile.ScheduleIIINarcotic = status;
         }
 
         public void ChangeScheduleIIINonNarcotic(bool status)
         {
-            FilemanBoolean fileChecked = (FilemanBoolean)status;
+            FilemanBoolean fileChecked = status;
             AddToModifiedData("ScheduleIIINonNarcotic", fileChecked);
  
-            modifiedProfile.ScheduleIIINonNarcotic = (FilemanBoolean)status;
+            modifiedProfile.ScheduleIIINonNarcotic = status;
         }
 
         public void ChangeScheduleIV(bool status)
         {
-            FilemanBoolean fileChecked = (FilemanBoolean)status;
+            FilemanBoolean fileChecked = status;
             AddToModifiedData("ScheduleIV", fileChecked);
 
-            modifiedProfile.ScheduleIV = (FilemanBoolean)status;
+            modifiedProfile.ScheduleIV = status;
         }
 
         public void ChangeScheduleV(bool status)
         {
-            FilemanBoolean fileChecked = (FilemanBoolean)status;
+            FilemanBoolean fileChecked = status;
             AddToModifiedData("ScheduleV", fileChecked);
 
-            modifiedProfile.ScheduleV = (FilemanBoolean)status;
+            modifiedProfile.ScheduleV = status;
         }
         #endregion
 
