@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using EvneRix.ProviderSearch;
 using EvneRix.VerifierSearch;
 using EvneRix.Models;
+using EvneRix.Common;
 using EvneRix.Core;
 using EvneRix.Services;
 
@@ -65,8 +66,8 @@ namespace EvneRix.Main
 
         private bool UserHasAccess()
         {
-            return user.HasKey("XUEPCSEDIT")
-                || user.HasKey("XUZEPCSVERIFY");
+            return user.HasKey(Constants.EPCS_KEY)
+                || user.HasKey(Constants.EPCS_VERIFY_KEY);
         }
 
         private void LoadPendingVerifications()
@@ -132,23 +133,23 @@ namespace EvneRix.Main
             // list is reloaded either way.
             bool success = providerProfileService.DeletePendingChanges(provider.IEN);
             if (success)
-                auditLog.Audit("EPCS32", provider.IEN, provider.Name);
+                auditLog.Audit(Constants.AuditEvents.Provider.DeleteSuccess, provider.IEN, provider.Name);
             else
-                auditLog.Audit("EPCS33", provider.IEN, provider.Name);
+                auditLog.Audit(Constants.AuditEvents.Provider.DeleteFailure, provider.IEN, provider.Name);
 
             LoadPendingVerifications();
         }
 
         public bool CanEditProviders()
         {
-            if (user.HasKey("XUEPCSEDIT"))
+            if (user.HasKey(Constants.EPCS_KEY))
                 return true;
             else return false;
         }
 
         public bool CanEditVerifiers()
         {
-            return user.HasKey("XUZEPCSVERIFY");
+            return user.HasKey(Constants.EPCS_VERIFY_KEY);
         }
 
         /// <summary>
@@ -159,7 +160,7 @@ namespace EvneRix.Main
         /// </summary>
         public bool CanVerify(PendingVerifications item)
         {
-            if (user.HasKey("XUZEPCSVERIFY"))
+            if (user.HasKey(Constants.EPCS_VERIFY_KEY))
             {
                 if(user.IEN == item.ModifiedByIEN)
                     return false;
@@ -176,7 +177,7 @@ namespace EvneRix.Main
         {
             // Only the user who made the pending change may edit it, and only while holding the
             // edit key.
-            if (user.HasKey("XUEPCSEDIT"))
+            if (user.HasKey(Constants.EPCS_KEY))
             {
                 if (user.IEN != item.ModifiedByIEN)
                     return false;
@@ -189,7 +190,7 @@ namespace EvneRix.Main
         public bool CanDelete(PendingVerifications item)
         {            
             // Any holder of the edit key may delete, whoever made the change.
-            if (user.HasKey("XUEPCSEDIT"))
+            if (user.HasKey(Constants.EPCS_KEY))
                 return true;
             else return false;
         }

@@ -94,9 +94,9 @@ namespace EvneRix.ProfileEdit
             // Four audit codes: the update outcome picks the pair, and whether changes were
             // already pending at load picks the code within it.
             if (result)
-                auditLog.Audit(pendingModifications ? "EPCS34" : "EPCS30", Provider.IEN, Provider.Name);
+                auditLog.Audit(pendingModifications ? Constants.AuditEvents.Provider.EditSuccess : Constants.AuditEvents.Provider.CreateSuccess, Provider.IEN, Provider.Name);
             else
-                auditLog.Audit(pendingModifications ? "EPCS35" : "EPCS31", Provider.IEN, Provider.Name);
+                auditLog.Audit(pendingModifications ? Constants.AuditEvents.Provider.EditFailure : Constants.AuditEvents.Provider.CreateFailure, Provider.IEN, Provider.Name);
             
             return result;
         }
@@ -437,11 +437,11 @@ namespace EvneRix.ProfileEdit
             if (!logicalAccessModified) return updated;
             if (updated)
             {
-                auditLog.Audit(logicalAccess.Enabled ? "EPCS36" : "EPCS38", Provider.IEN, Provider.Name, string.Empty);
+                auditLog.Audit(logicalAccess.Enabled ? Constants.AuditEvents.Provider.ActivateSuccess : Constants.AuditEvents.Provider.RevokeSuccess, Provider.IEN, Provider.Name, string.Empty);
             }
             else
             {
-                auditLog.Audit(logicalAccess.Enabled ? "EPCS37" : "EPCS39", Provider.IEN, Provider.Name, string.Empty);
+                auditLog.Audit(logicalAccess.Enabled ? Constants.AuditEvents.Provider.ActivateFailure : Constants.AuditEvents.Provider.RevokeFailure, Provider.IEN, Provider.Name, string.Empty);
             }
             return updated;
         }
