@@ -23,7 +23,7 @@ namespace EvneRix.Services
             string parms = string.Format("{0}^{1}^{2}^{3}", providerIEN, DeaNumber, vaNumber, deaXNumber);
             try
             {
-                string result = session.CallRPCStr("BEHOEP2 INPTRANS", parms);
+                string result = session.CallRPCStr(Constants.ValidateData, parms);
                 return RPCHelper.ParseSuccess(result, out message);
             }
             catch (Exception ex)

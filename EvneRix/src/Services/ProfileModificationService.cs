@@ -51,7 +51,7 @@ namespace EvneRix.Services
 
         public bool UpdateProfile(string providerIEN)
         {
-            string rpc = "BEHOEP1 ENTRYEP";
+            string rpc = Constants.EditProviderProfile;
             try
             {
                 // One list parameter holding a line per changed field.
@@ -60,7 +60,7 @@ namespace EvneRix.Services
 
                 if (certificate != null)
                 {
-                    rpc = "BEHOEP7 SETCERT";
+                    rpc = Constants.EditCertInfo;
                     // The expiration goes as a FileMan date, as GETCERT returns it, and the public
                     // key (a PEM text) as a list of its lines.
                     string expiration = certificate.Expiration.HasValue ? new FMDateTimeFormatter().Format(certificate.Expiration.Value) : "";

@@ -49,11 +49,11 @@ namespace EvneRix.Services
 
             try
             {
-                result = session.CallRPCStr("BEHOEP1 LOACREAD", providerIEN);
+                result = session.CallRPCStr(Constants.LoadLogicalAccess, providerIEN);
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP1 LOACREAD", "Error Retrieving Logical Access");
+                notificationService.RpcError(ex, Constants.LoadLogicalAccess, "Error Retrieving Logical Access");
                 return null;
             }
 
@@ -66,14 +66,14 @@ namespace EvneRix.Services
         {
             try
             {
-                string result = session.CallRPCStr("BEHOEP1 READP200", ien);
+                string result = session.CallRPCStr(Constants.LoadProviderProfile, ien);
                 CertInfo certInfo = GetCertInfo(ien);
 
                 return ProviderProfile.Parse(ien, result, certInfo);
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP1 READP200", "Error Getting Provider Profile");
+                notificationService.RpcError(ex, Constants.LoadProviderProfile, "Error Getting Provider Profile");
                 // Rethrown after reporting, so unlike the other reads a caller of GetProfile,
                 // including GetUnverifiedProfile, sees the failure.
                 throw;
@@ -160,7 +160,7 @@ namespace EvneRix.Services
                 // The extra argument 1 asks for the pending certificate instead of the active one
                 // read by GetCertificateData.
                 string result = session.CallRPCStr(
-                    "BEHOEP7 GETCERT", new object[] { ien, 1 /*Pending*/ });
+                    Constants.LoadCertInfo, new object[] { ien, 1 /*Pending*/ });
 
                 // Null and failure both become an empty string, so GetCertInfo can split the
                 // result without a null check.
@@ -168,7 +168,7 @@ namespace EvneRix.Services
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP7 GETCERT", "Error Getting Provider Certificate");
+                notificationService.RpcError(ex, Constants.LoadCertInfo, "Error Getting Provider Certificate");
                 return "";
             }
         }
@@ -178,12 +178,12 @@ namespace EvneRix.Services
             try
             {
                 string result = session.CallRPCStr(
-                    "BEHOEP7 GETCERT", ien); /*Active*/
+                    Constants.LoadCertInfo, ien); /*Active*/
                 return result ?? "";
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP7 GETCERT", "Error Getting Provider Certificate");
+                notificationService.RpcError(ex, Constants.LoadCertInfo, "Error Getting Provider Certificate");
                 return "";
             }
         }
@@ -194,7 +194,7 @@ namespace EvneRix.Services
 
             try
             {
-                string result = session.CallRPCText("BEHOEP1 LDPNDNGV", null);
+                string result = session.CallRPCText(Constants.LoadPendingVerification, null);
 
                 if (string.IsNullOrEmpty(result))
                     return pendingVerifications;
@@ -213,7 +213,7 @@ namespace EvneRix.Services
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP1 LDPNDNGV", "Error Loading Pending Verifications");
+                notificationService.RpcError(ex, Constants.LoadPendingVerification, "Error Loading Pending Verifications");
                 return new List<PendingVerifications>();
             }        
         }
@@ -295,7 +295,7 @@ namespace EvneRix.Services
         {
             try
             {
-                var result = session.CallRPCStr("BEHOEP6 CRTSETCK", new[] { certSerial, userIen });
+                var result = session.CallRPCStr(Constants.CanAssignCertToUser, new[] { certSerial, userIen });
                 if (result.Trim() != "1")
                     throw new RpcResultException(result);
 
@@ -320,13 +320,13 @@ namespace EvneRix.Services
 
             try
             {
-                result = session.CallRPCText("BEHOEP2 LDPNDGLA", ien);
+                result = session.CallRPCText(Constants.LoadPendingLogicalAccess, ien);
                 if (result != null && result.StartsWith("0^"))
                     throw new RpcResultException(result);
             }
             catch (Exception ex)
             {
-                notificationService.RpcError( ex, "BEHOEP2 LDPNDGLA", "Error Loading Pending Logical Access");                
+                notificationService.RpcError( ex, Constants.LoadPendingLogicalAccess, "Error Loading Pending Logical Access");                
                 return null;
             }            
 
@@ -348,13 +348,13 @@ namespace EvneRix.Services
             string result = null;
             try
             {
-                result = session.CallRPCText("BEHOEP2 PENDPROF", ien);
+                result = session.CallRPCText(Constants.LoadPendingProfileModifications, ien);
                 if (string.IsNullOrEmpty(result))
                 return changes;
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP2 PENDPROF", "Error Loading Pending Modifications");
+                notificationService.RpcError(ex, Constants.LoadPendingProfileModifications, "Error Loading Pending Modifications");
                 return new List<DataEntry>();                
             }            
 
@@ -377,14 +377,14 @@ namespace EvneRix.Services
                 // null one throws inside the try and is reported like a failed call.
                 string parms = string.Format("{0}^{1}^{2}^{3}", providerIEN, user.IEN, access.Facility.IEN, enabled);
 
-                string result = session.CallRPCStr("BEHOEP2 ENTRYLA", parms);
+                string result = session.CallRPCStr(Constants.EditLogicalAccess, parms);
 
                 if (result != null && result.StartsWith("0^"))
                     throw new RpcResultException(result);
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP2 ENTRYLA", "Error Updating Logical Access");
+                notificationService.RpcError(ex, Constants.EditLogicalAccess, "Error Updating Logical Access");
             }
 
         }
@@ -409,7 +409,7 @@ namespace EvneRix.Services
 
                 try
                 {
-                    string result = session.CallRPCStr("BEHOEP2 PROVPRFV", parms);
+                    string result = session.CallRPCStr(Constants.VerifyProfile, parms);
                     if (result != null && result.StartsWith("0^"))
                         throw new RpcResultException(result);
 
@@ -420,7 +420,7 @@ namespace EvneRix.Services
                 }
                 catch (Exception ex)
                 {
-                    notificationService.RpcError(ex, "BEHOEP2 PROVPRFV", "Error Verifying Profile");                    
+                    notificationService.RpcError(ex, Constants.VerifyProfile, "Error Verifying Profile");                    
                     return false;
                 }
             }
@@ -429,7 +429,7 @@ namespace EvneRix.Services
         {
             try
             {
-                string result = session.CallRPCText("BEHOEP2 DELPNDVF", providerIEN);
+                string result = session.CallRPCText(Constants.DeletePendingChanges, providerIEN);
                 // Line breaks are removed before comparing, so only a reply of "1" counts as
                 // deleted; anything else becomes an exception and returns false.
                 bool deleted = result.Replace("\r\n", "") == "1";
@@ -441,7 +441,7 @@ namespace EvneRix.Services
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP2 DELPNDVF", "Error Deleting Pending Changes");
+                notificationService.RpcError(ex, Constants.DeletePendingChanges, "Error Deleting Pending Changes");
                 return false;
             }
         }

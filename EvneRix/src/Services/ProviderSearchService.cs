@@ -31,11 +31,11 @@ namespace EvneRix.Services
             try
             {
                 // The term is always sent upper-cased, so "smith" goes out as "SMITH".
-                result = session.CallRPCText("BEHOEP1 PROV", search.ToUpperInvariant());
+                result = session.CallRPCText(Constants.SearchProviders, search.ToUpperInvariant());
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP1 PROV", "Error Searching Providers");
+                notificationService.RpcError(ex, Constants.SearchProviders, "Error Searching Providers");
                 return new List<Provider>();
             }
             // A failed call is reported, and both it and a null reply return an empty list, so

@@ -30,11 +30,11 @@ namespace EvneRix.Services
             string result = null;
             try
             {
-                result = session.CallRPCText("BEHOEP7 KEYHLDRS", Constants.EPCS_VERIFY_KEY);
+                result = session.CallRPCText(Constants.GetKeyHolders, Constants.EPCS_VERIFY_KEY);
             }
             catch (Exception ex)
             {
-                notificationService.RpcError(ex, "BEHOEP7 KEYHLDRS", "Error Loading Verifiers");
+                notificationService.RpcError(ex, Constants.GetKeyHolders, "Error Loading Verifiers");
                 return verifiers;
             }
             if (result == null) return verifiers;
