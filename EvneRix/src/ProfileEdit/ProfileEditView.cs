@@ -14,6 +14,7 @@ using System.Drawing;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
+using EvneRix.Common;
 using EvneRix.Core;
 using EvneRix.Controls;
 using EvneRix.SecureID;
@@ -253,7 +254,7 @@ namespace EvneRix.ProfileEdit
                 {
                     buttonOK.Enabled = false;
                     buttonCertSelect.Enabled = false;
-                    notificationService.Info("There are some pending changes to the profile.", "Edit Disabled");
+                    notificationService.Info(Constants.Messages.ProfileEditMessage, "Edit Disabled");
                 }
                 else
                 {
@@ -361,7 +362,7 @@ namespace EvneRix.ProfileEdit
             if (datePickerEx.Value != null && datePickerEx.Value < DateTime.Today)
             {
                 if (notificationService.AskUser(QuestionType.YesNo,
-                    "You have selected a DEA Expiration Date in the past. Do you want to continue?",
+                    Constants.Messages.DeaExpirationDateMessage,
                     "DEA Expiration Date") == QuestionResponse.No)
                 {
                     DialogResult = DialogResult.None;
@@ -374,7 +375,7 @@ namespace EvneRix.ProfileEdit
             if (string.IsNullOrEmpty(textBoxDeaNumber.Text?.Trim()) && string.IsNullOrEmpty(textBoxVaNumber.Text?.Trim()))
             {
                 if (notificationService.AskUser(QuestionType.YesNo,
-                    "You have not entered a DEA# or VA#. Do you want to continue?",
+                    Constants.Messages.ContinueWithoutDeaVaNumbers,
                     "No DEA# / VA#") == QuestionResponse.No)
                 {
                     DialogResult = DialogResult.None;
@@ -386,9 +387,7 @@ namespace EvneRix.ProfileEdit
             // signing certificate.
             if (!Presenter.ValidateSecureId(textBoxCertSerial.Text, textBoxCertThumbprint.Text, textBoxCertCRL.Text, out var secureIdErrorMessage))
             {
-                if (notificationService.AskUser(QuestionType.YesNo, $"No signing certificate has been assigned. This user " +
-                    $"will not be able to digitally sign controlled substance orders until a signing certificate is assigned " +
-                    $"to them.\n\nDo you want to continue without a digital signing certificate?", "No Signing Certificate Selected")
+                if (notificationService.AskUser(QuestionType.YesNo, Constants.Messages.ContinueWithoutCertificate, "No Signing Certificate Selected")
                     == QuestionResponse.No)
                 {
                     DialogResult = DialogResult.None;

@@ -7,6 +7,7 @@
  * Presenter.Submit; a failed submit keeps the dialog open. After LockEditControls, any checkbox or
  * radio change undoes itself.
  */
+using EvneRix.Common;
 using EvneRix.Core;
 using EvneRix.Models;
 using System;
@@ -208,8 +209,7 @@ namespace EvneRix.ProfileVerify
             {
                 if (notificationService.AskUser(
                         QuestionType.YesNo,
-                        "No signing certificate has been assigned. This user will not be able to digitally sign controlled substance orders until a signing certificate is assigned to them.\n\n" + 
-                        "Do you want to continue without a digital signing certificate?",
+                        Constants.Messages.ContinueWithoutCertificate,
                                     "No Signing Certificate Selected") == QuestionResponse.No)
                 {
                     return false;

@@ -66,7 +66,7 @@ namespace EvneRix.VerifierEdit
                 this.buttonOK.Enabled = this.buttonCertSelect.Enabled = value;
                 if (!value)
                 {
-                    this.notificationService.Info("There are some pending changes to the profile.","Edit Disabled");
+                    this.notificationService.Info(Constants.Messages.ProfileEditMessage,"Edit Disabled");
                 }
             }
         }
