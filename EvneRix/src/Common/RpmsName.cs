@@ -51,12 +51,12 @@ namespace EvneRix.Common
             {
                 get
                 {
-                    int? needResult = SubjectToTarget?.TotalDistance;
-                    if (needResult == null)
+                    int? subjectToTargetDistance = SubjectToTarget?.TotalDistance;
+                    if (subjectToTargetDistance == null)
                         return TargetToSubject?.TotalDistance ?? 999;
-                    if (TargetToSubject != null && TargetToSubject.TotalDistance < needResult)
+                    if (TargetToSubject != null && TargetToSubject.TotalDistance < subjectToTargetDistance)
                         return TargetToSubject.TotalDistance;
-                    return (int)needResult;
+                    return (int)subjectToTargetDistance;
                 }
             }
 
@@ -236,12 +236,12 @@ namespace EvneRix.Common
                             // nor matched.
                             if (index == Targets.Count)
                             {
-                                for (int flex = 0; flex < targetUsed.Length; flex++)
+                                for (int targetIndex = 0; targetIndex < targetUsed.Length; targetIndex++)
                                 {
                                     // subject wasn't paired with a nearest neighbor, so pick the first one available
-                                    if (!targetUsed[flex] && !SubjectWords.Any(x => x.MatchedToTargetIndex == Targets[flex].Index))
+                                    if (!targetUsed[targetIndex] && !SubjectWords.Any(x => x.MatchedToTargetIndex == Targets[targetIndex].Index))
                                     {
-                                        index = subject.Comparisons.IndexOf(subject.ComparisonWithIndex(Targets[flex].Index));
+                                        index = subject.Comparisons.IndexOf(subject.ComparisonWithIndex(Targets[targetIndex].Index));
                                         break;
                                     }
                                 }
