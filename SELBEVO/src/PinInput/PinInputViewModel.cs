@@ -1,115 +1,295 @@
 /*
- * Holds the code-behind for the PIN window. It follows whichever PinInputViewModel is set as
- * DataContext, maps Return and Escape in the PIN box to the view model's verify and cancel
- * commands, and refocuses the box when a wrong PIN is reported. A ten-minute timer, started when
- * the window loads, closes the window if it is still open and marks it as timed out.
+ * Drives the PIN prompt dialog. On construction it fetches the server's certificate record, finds
+ * the matching certificate in the provider's store, validates it and fills the display properties,
+ * so a validation failure is thrown before the dialog is shown. When the user submits, a
+ * background worker opens the card's key with the PIN and makes a test signature. The completion
+ * handler runs on the UI thread. It either passes a CryptoInfo to the close callback or maps the
+ * card's error text to a status message, an event or a new exception. UiEnabled is cleared for
+ * each attempt and restored afterwards.
  */
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+
 using SELBEVO.Common;
 using SELBEVO.Crypto;
-using System;
-using System.Security.Cryptography;
+using SELBEVO.UI;
 using System.Security.Cryptography.X509Certificates;
-using System.Windows;
+using System.Security.Cryptography;
+using CIA_CSS;
+using SELBEVO.Validation;
+using System.Security;
+using System.Windows.Controls;
+using SELBEVO.PinInput;
 
 namespace SELBEVO.PinInput
 {
-    /// <summary>
-    /// Interaction logic for PinInputView.xaml
-    /// </summary>
-    public partial class PinInputView : Window
+    public class PinInputViewModel : ViewModelBase
     {
-        private PinInputViewModel viewModel;
+        readonly CloseCallback<CryptoInfo> CloseCallback;
+        readonly ICertificateInfo certInfo;
+        readonly ICertificateInfoService CertInfoService;
+        readonly ICertificateProvider CertProvider;
+        readonly IRemoteCertInfoProvider RevocationService;
+        readonly INotificationService NotificationService;
+        /// <summary>
+        /// Number of days before NotAfter at which the expiry warning appears; the constructor
+        /// replaces it when a threshold is passed in.
+        /// </summary>
+        readonly int ExpirationWarningThreshold = 30;
 
-        private System.Timers.Timer TimeoutTimer;
-        private const double TimeoutMs = 600000;
+        const string DefaultStatus = "Please enter your PIN";
+        BackgroundWorker validateTokenBW;
+        /// <summary>
+        /// Set only after validation has succeeded; the submit command stays disabled while this is
+        /// null.
+        /// </summary>
+        X509Certificate2 Cert;
+
+        string _statusMessage;
+        string _expiringSoonMessage;
+        bool _uiEnabled = true;
+        /// <summary>
+        /// Set after a wrong PIN and never cleared anywhere in this class.
+        /// </summary>
+        bool _incorrectPinEntryDetected = false;
+        bool _pinInputHasData = false;
+
+        string _issuedTo;
+        string _issuedBy;
 
         /// <summary>
-        /// Set when the timer closed the window; the caller of ShowDialog reads it afterwards.
+        /// Raised on the UI thread each time the card reports a wrong PIN, after
+        /// IncorrectPinEntryDetected has been set.
         /// </summary>
-        public bool TimedOut { get; private set; }
+        public event EventHandler IncorrectPinEntered;
 
-        public PinInputView()
+        public PinInputViewModel(CloseCallback<CryptoInfo> CloseCallback,
+                                 ICertificateInfoService CertInfoService, ICertificateProvider CertProvider, IRemoteCertInfoProvider RevocationService, INotificationService NotificationService,
+                                 int? ExpirationWarnThreshold = null)
         {
-            InitializeComponent();
+            this.CloseCallback = CloseCallback;
+            // The certificate record is fetched here, before InitialValidation needs it, so a
+            // missing or malformed record throws out of the constructor.
+            this.CertInfoService = CertInfoService; this.certInfo = CertInfoService.GetCertificateInfo(); this.CertProvider = CertProvider; this.RevocationService = RevocationService; this.NotificationService = NotificationService;
+            
+            if (ExpirationWarnThreshold.HasValue) ExpirationWarningThreshold = ExpirationWarnThreshold.Value;
 
-            DataContextChanged += PinInputView_DataContextChanged;
-            Loaded += (x, e) => pboxPIN.Focus();
-        }
-
-        #region View Events
-        /// <summary>
-        /// Unhooks the previous view model before hooking the new one, so only the current one's
-        /// IncorrectPinEntered reaches this window; a DataContext of any other type leaves
-        /// viewModel null.
-        /// </summary>
-        private void PinInputView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            UnhookEvents(viewModel);
-            var newViewModel = e.NewValue as PinInputViewModel;
-            viewModel = newViewModel;
-            HookEvents(newViewModel);
-        }
-        private void UnhookEvents(PinInputViewModel vm)
-        {
-            if (vm == null)
-                return;
-            vm.IncorrectPinEntered -= Vm_IncorrectPinEntered;
-        }
-        private void HookEvents(PinInputViewModel vm)
-        {
-            if (vm == null)
-                return;
-            vm.IncorrectPinEntered += Vm_IncorrectPinEntered;
+            // Runs last because it reads certInfo, RevocationService and
+            // ExpirationWarningThreshold, which are assigned above.
+            InitialValidation();
         }
 
-        private void Vm_IncorrectPinEntered(object sender, EventArgs e)
+        private void InitialValidation()
         {
-            // Put focus back on the pin box and select current text
-            pboxPIN.Focus();
-            pboxPIN.SelectAll();
+            var cert = GetProviderCert();
+            // Validation runs before Cert is stored, so a failed check leaves Cert null and throws
+            // out of the constructor. A null certificate from GetProviderCert is passed in as
+            // well, and EvaluateCertificate returns a status holding only that null Cert.
+            ValidateCertificate(cert);
+            StatusMessage = DefaultStatus;
+            Cert = cert;
+            IssuedBy = Common.Util.GetCertIdentifier_Issuer(cert.Issuer);
+            IssuedTo = Common.Util.GetCertIdentifier_CN(cert.Subject);
+           
+            WarnIfExpiringSoon();
         }
+
+        private void WarnIfExpiringSoon()
+        {
+            // Uses the local clock and truncates toward zero: a NotAfter 30.9 days away gives 30,
+            // which warns at the default threshold of 30.
+            int daysLeft = (int)(Cert.NotAfter - DateTime.Now).TotalDays;
+            if (daysLeft <= this.ExpirationWarningThreshold)
+            {
+                ExpiringSoonMessage = $"Warning: Your certificate will expire in {daysLeft} days.";
+            }
+        }
+
+        #region Properties
+
+        public string StatusMessage
+        {
+            get { return _statusMessage; }
+            set { _statusMessage = value; NotifyPropertyChanged("StatusMessage"); }
+        }
+
+        public bool UiEnabled
+        {
+            get { return _uiEnabled; }
+            set { _uiEnabled = value; NotifyPropertyChanged("UiEnabled"); }
+        }
+
+        public string ExpiringSoonMessage
+        {
+            get { return _expiringSoonMessage; }
+            set { _expiringSoonMessage = value; NotifyPropertyChanged("ExpiringSoonMessage"); }
+        }
+
+        public bool IncorrectPinEntryDetected
+        {
+            get { return _incorrectPinEntryDetected; }
+            set { _incorrectPinEntryDetected = value; NotifyPropertyChanged("IncorrectPinEntryDetected"); }
+        }
+
+        public bool PinInputHasData
+        {
+            get { return _pinInputHasData; }
+            set { _pinInputHasData = value; NotifyPropertyChanged("PinInputHasData"); }
+        }
+
+        public string IssuedTo
+        {
+            get { return _issuedTo; }
+            set { _issuedTo = value; NotifyPropertyChanged("IssuedTo"); }
+        }
+
+        public string IssuedBy
+        {
+            get { return _issuedBy; }
+            set { _issuedBy = value; NotifyPropertyChanged("IssuedBy"); }
+        }
+
         #endregion
 
-        /// <summary>
-        /// PreviewKeyDown fires before the key changes the box, so PinInputHasData reflects the
-        /// length before this key, and Return submits only when the box already holds at least one
-        /// character.
-        /// </summary>
-        private void pboxPIN_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
-        {
-            if (viewModel == null) return;
-            viewModel.PinInputHasData = pboxPIN.SecurePassword.Length > 0;
+        #region Commands
 
-            if (e.Key == System.Windows.Input.Key.Return && pboxPIN.SecurePassword.Length > 0)
+        public ICommand VerifyCanSignCommand
+        {
+            // A new command object is built on every read. It can run only while no check is in
+            // progress, the PIN box is not empty and a validated certificate is held.
+            get { return new GenericCommand(VerifyCanSign, x => UiEnabled && PinInputHasData && Cert != null, this, "UiEnabled", "PinInputHasData", "Cert"); }
+        }
+
+        void VerifyCanSign(object parameter)
+        {
+            // The command parameter must be the PasswordBox itself; any other object makes this
+            // cast throw.
+            SecureString pass = ((PasswordBox)parameter).SecurePassword;
+
+            // Disabling the UI blocks a second submit while the worker runs; the completion
+            // handler's finally block restores it.
+            UiEnabled = false;
+            StatusMessage = "Checking PIN...";
+
+            validateTokenBW = new BackgroundWorker();
+            validateTokenBW.RunWorkerCompleted += VerifyCanSign_Completed;
+            validateTokenBW.DoWork += VerifyCanSign_DoWork;
+
+            validateTokenBW.RunWorkerAsync(pass);
+        }
+
+        void VerifyCanSign_DoWork(object sender, DoWorkEventArgs doWorkArgs)
+        {
+            SecureString pass = doWorkArgs.Argument as SecureString;
+
+            // Opens the card's existing key container with the PIN as its password. An error from
+            // the card here or at the test signature becomes e.Error in the completion handler.
+            var csp = CryptoHelper.RetrievePinCachedPrivateKey(Cert, pass);
+            var keyAlgorithm = Cert.SignatureAlgorithm.FriendlyName.ToUpper();
+            string hashAlgorithm = "SHA256";
+
+            // The hash follows the certificate's own signature algorithm. A FriendlyName of
+            // sha384RSA upper-cases to SHA384RSA and selects SHA384; sha1RSA, or any name without
+            // 384 or 512, falls back to SHA256.
+            if (keyAlgorithm.Contains("SHA384")) hashAlgorithm = "SHA384";
+            else if (keyAlgorithm.Contains("SHA512")) hashAlgorithm = "SHA512";
+
+            // Signing fixed text makes the card actually use the key and PIN, so a bad PIN fails
+            // during this check instead of when an order is signed.
+            var testSig = CryptoHelper.Sign("Test Text", csp, hashAlgorithm);
+            // The SecureString is handed to the result, which keeps it for later key opens and
+            // disposes it in its own Dispose.
+            var result = new CryptoInfo(Cert, pass, hashAlgorithm);
+
+            doWorkArgs.Result = result;
+        }
+
+        void VerifyCanSign_Completed(object sender, RunWorkerCompletedEventArgs e)
+        {
+            try
             {
-                viewModel.VerifyCanSignCommand.Execute(pboxPIN);
+                // Rethrowing the worker's exception routes it through the catch clauses below.
+                // Each clause is chosen by the exact text the card provider reports; any other
+                // exception leaves this handler once the finally block has run.
+                if (e.Error != null) throw e.Error;
+
+                var result = e.Result as CryptoInfo;
+
+                StatusMessage = "Successfully verified signing certificate";
+                // The callback may close the dialog; UiEnabled is still reset by the finally block
+                // afterwards.
+                CloseCallback.Execute(result);
             }
-            else if (e.Key == System.Windows.Input.Key.Escape)
-                viewModel.CancelCommand.Execute(null);
-        }
-
-        private void Window_Loaded(object sender, RoutedEventArgs e)
-        {
-            TimeoutTimer = new System.Timers.Timer(TimeoutMs);
-            TimeoutTimer.Elapsed += TimeoutTimer_Elapsed;
-            TimeoutTimer.Start();
-        }
-
-        private void TimeoutTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
-        {
-            Dispatcher.Invoke(new Action(() =>
+            catch (CryptographicException ex) when (ex.Message.Trim() == "The card cannot be accessed because the wrong PIN was presented.")
             {
-                TimedOut = true;
-                if (IsLoaded)
-                    Close();
-            }), new object[0]);
+                IncorrectPinEntryDetected = true;
+                IncorrectPinEntered?.Invoke(this, EventArgs.Empty);
+                StatusMessage = "PIN was incorrect. Please try again";
+            }
+            catch (CryptographicException ex) when (ex.Message.Trim() == "No media in drive.")
+            {
+                StatusMessage = "Token was removed...";
+                // Unlike the wrong-PIN case, device removal and lockout throw out of this handler
+                // on the UI thread instead of letting the user retry.
+                throw new CertificateNotFoundException("The device containing the certificate was removed before validation could complete.");
+            }
+            catch (CryptographicException ex) when (ex.Message.Trim() == "The action was cancelled by the user.")
+            {
+                StatusMessage = "Canceling...";
+                // A cancel from the provider's own prompt closes the dialog with a null result,
+                // the same as the Cancel button.
+                CancelCommand.Execute(null);
+            }
+            catch (CryptographicException ex) when (ex.Message.Contains("The card cannot be accessed because the maximum number of PIN entry attempts has been reached."))
+            {
+                StatusMessage = "Device is locked";
+                throw new TokenLockedException("The maximum number of unsuccessful PIN entry attempts has been exceeded and your signing certificate is locked. Please contact your Credentialing administrator.");
+            }
+            catch (CryptographicException ex) when (ex.Message.Contains("The specified smart card name is not recognized") || ex.Message.Contains("The handle is invalid"))
+            {
+                StatusMessage = "Reinsert signing device and try again";
+                // This case keeps the dialog open so the user can reinsert the device and submit
+                // again.
+                NotificationService.Notify("There was a problem locating your signing certificate.\n\nPlease remove your signing token/smart card, re-insert it, and try again", "Unable to locate device", NotificationType.Error);
+            }
+            finally
+            {
+                UiEnabled = true;
+            }
         }
 
-        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        void ValidateCertificate(X509Certificate2 cert)
         {
-            // TimeoutTimer is created in Window_Loaded, so this handler relies on the window
-            // having loaded; stopping it keeps Elapsed from firing after the window closes.
-            TimeoutTimer.Stop();
+            // EvaluateCertificate gathers the date, thumbprint and server-status results, and
+            // Validate on the returned status is what reports a failure.
+            CertificateStatus certStatus = CryptoHelper.EvaluateCertificate(cert, certInfo, RevocationService);
+            certStatus.Validate();
         }
+
+        public ICommand CancelCommand
+        {
+            get { return new GenericCommand(Cancel); }
+        }
+
+        void Cancel()
+        {
+            // A null result tells the owner that no credential was produced.
+            CloseCallback.Execute(null);
+        }
+
+        #endregion
+
+        X509Certificate2 GetProviderCert()
+        {
+            var certs = CertProvider.GetCertificates();
+            // Serial numbers are compared as exact strings, so the record's serial must match the
+            // certificate's text form and case; no match returns null.
+            var cert = certs.FirstOrDefault(x => x.SerialNumber == this.certInfo.Serial);
+            return cert;
+        }
+
     }
 }
