@@ -102,7 +102,7 @@ namespace SELBEVO.Crypto
         public static void ClearCSPPinCache(RSACryptoServiceProvider csp)
         {
             // The success flag from the native call is discarded, so a failed clear is silent.
-            WinAPI.ClearPINCache2(csp);
+            WinAPI.ClearPINCache(csp);
         }
 
         private static class WinAPI
@@ -139,7 +139,7 @@ namespace SELBEVO.Crypto
             /// parameters to null to clear them; the second is set only if the first succeeds. The
             /// context is released whenever one was acquired.
             /// </summary>
-            public static bool ClearPINCache2(RSACryptoServiceProvider key)
+            public static bool ClearPINCache(RSACryptoServiceProvider key)
             {
                 bool result = false;
                 var hProv = IntPtr.Zero;
