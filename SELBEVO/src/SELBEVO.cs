@@ -250,8 +250,7 @@ namespace SELBEVO
             {
                 // Runs on every exit path, including the thrown InvalidOperationException, so each
                 // attempt leaves exactly one success or failure audit entry.
-                var auditString = wasSignatureSuccessful ? "EPCS53^^^" : "EPCS54^^^";
-                auditLog.Audit(auditString);
+                auditLog.Audit(wasSignatureSuccessful ? "EPCS53^^^" : "EPCS54^^^");
             }
         }
 

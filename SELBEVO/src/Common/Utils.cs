@@ -49,9 +49,7 @@ namespace SELBEVO.Common
             // is none.
             var attrs = propInfo.GetCustomAttributes(typeof(T), true);
 
-            var firstAttr = attrs.FirstOrDefault() as T;
-
-            return firstAttr;
+            return attrs.FirstOrDefault() as T;
         }
 
         public static string UnwindMessages(Exception ex, string separator = "\n")

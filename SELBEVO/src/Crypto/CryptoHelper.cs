@@ -60,8 +60,7 @@ namespace SELBEVO.Crypto
             string hashStr = Convert.ToBase64String(hash);
 
             // Both the signature and the locally computed hash are returned as Base64.
-            var sig = new Signature(signedHashValueStr, hashStr);
-            return sig;
+            return new Signature(signedHashValueStr, hashStr);
         }
 
         public static RSACryptoServiceProvider RetrievePinCachedPrivateKey(X509Certificate2 cert, SecureString pin)
@@ -84,8 +83,7 @@ namespace SELBEVO.Crypto
             };
 
             // The caller owns the returned provider and must dispose it.
-            var result = new RSACryptoServiceProvider(cspParameters);
-            return result;
+            return new RSACryptoServiceProvider(cspParameters);
         }
 
         public static string GetPublicKeyString(X509Certificate2 cert)

@@ -66,8 +66,7 @@ namespace SELBEVO.Crypto
             }
             catch (SELBEVO.Validation.ValidationException ve)
             {
-                var message = ve.AllFailureMessages;
-                NotificationService.Notify(message, "Cannot proceed with 2FA authorization", NotificationType.Warning);
+                NotificationService.Notify(ve.AllFailureMessages, "Cannot proceed with 2FA authorization", NotificationType.Warning);
                 return Core.AuthenticationStatus.Failure;
             }
             catch (Exception ex) when (ex is TimeoutException || (ex is System.Reflection.TargetInvocationException && ex.InnerException is TimeoutException))
@@ -100,8 +99,7 @@ namespace SELBEVO.Crypto
         {
             var certs = CertProvider.GetCertificates();
             // Exact string match on the serial; returns null when the store does not hold it.
-            var cert = certs.FirstOrDefault(x => x.SerialNumber == serialNumber);
-            return cert;
+            return certs.FirstOrDefault(x => x.SerialNumber == serialNumber);
         }
 
         public Crypto.Signature GenerateSignature(string order)
@@ -127,8 +125,7 @@ namespace SELBEVO.Crypto
 
             // Truncates toward zero against server time: 45.7 days gives 45, and half a day past
             // expiry gives 0.
-            var days = (int)(cert.NotAfter.ToUniversalTime() - baseDate).TotalDays;
-            return days;
+            return (int)(cert.NotAfter.ToUniversalTime() - baseDate).TotalDays;
         }
 
         public void Dispose()

@@ -202,9 +202,7 @@ namespace SELBEVO.PinInput
             var testSig = CryptoHelper.Sign("Test Text", csp, hashAlgorithm);
             // The SecureString is handed to the result, which keeps it for later key opens and
             // disposes it in its own Dispose.
-            var result = new CryptoInfo(Cert, pass, hashAlgorithm);
-
-            doWorkArgs.Result = result;
+            doWorkArgs.Result = new CryptoInfo(Cert, pass, hashAlgorithm);
         }
 
         void VerifyCanSign_Completed(object sender, RunWorkerCompletedEventArgs e)
@@ -287,8 +285,7 @@ namespace SELBEVO.PinInput
             var certs = CertProvider.GetCertificates();
             // Serial numbers are compared as exact strings, so the record's serial must match the
             // certificate's text form and case; no match returns null.
-            var cert = certs.FirstOrDefault(x => x.SerialNumber == this.certInfo.Serial);
-            return cert;
+            return certs.FirstOrDefault(x => x.SerialNumber == this.certInfo.Serial);
         }
 
     }
