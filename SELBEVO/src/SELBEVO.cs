@@ -193,18 +193,18 @@ namespace SELBEVO
                 {
                     signingService = tempSignatureProvider;
                     this.CertSerial = signingService.CertSerial;
-                    auditLog.Audit("EPCS51^^^");
+                    auditLog.Audit(Constants.Audit.CanSign_Success);
                     
                 }
                 else
                 {
-                    auditLog.Audit("EPCS52^^^");
+                    auditLog.Audit(Constants.Audit.CanSign_Failure);
                 }
             }
             catch (Exception e)
             {
                 authentication = AuthenticationStatus.Failure;
-                auditLog.Audit("EPCS52^^^");
+                auditLog.Audit(Constants.Audit.CanSign_Failure);
                 System.Windows.Forms.MessageBox.Show(e.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
             }
 
@@ -250,7 +250,7 @@ namespace SELBEVO
             {
                 // Runs on every exit path, including the thrown InvalidOperationException, so each
                 // attempt leaves exactly one success or failure audit entry.
-                auditLog.Audit(wasSignatureSuccessful ? "EPCS53^^^" : "EPCS54^^^");
+                auditLog.Audit(wasSignatureSuccessful ? Constants.Audit.Sign_Success : Constants.Audit.Sign_Failure);
             }
         }
 

@@ -5,6 +5,7 @@ using System;
 using System.Security.Cryptography.X509Certificates;
 
 using CIA_CSS;
+using SELBEVO.Common;
 using SELBEVO.Core;
 
 namespace SELBEVO.Crypto
@@ -22,7 +23,7 @@ namespace SELBEVO.Crypto
 
         public ICertificateInfo GetCertificateInfo()
         {
-            string data = session.CallRPCText("BEHOEP7 GETCERT", user.IEN)?.Trim();
+            string data = session.CallRPCText(Constants.RPC.GetCertInfo, user.IEN)?.Trim();
 
             // Only a null reply means no certificate is assigned; an empty or whitespace reply
             // trims to empty and is rejected by Parse as malformed.

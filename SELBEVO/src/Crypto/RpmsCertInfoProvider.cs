@@ -4,6 +4,7 @@
 using System;
 
 using CIA_CSS;
+using SELBEVO.Common;
 
 namespace SELBEVO.Crypto
 {
@@ -18,7 +19,7 @@ namespace SELBEVO.Crypto
 
         public RevocationStatus GetStatus(string serialNumber)
         {
-            var result = session.CallRPCStr("BEHOEP7 CHKCRTST", serialNumber);
+            var result = session.CallRPCStr(Constants.RPC.CertStatus, serialNumber);
             // An empty reply means no status was entered for this serial and is treated as an
             // error, not as an OK status.
             if (string.IsNullOrEmpty(result)) throw NoCertStatusEntryException.ForSerial(serialNumber);
@@ -28,7 +29,7 @@ namespace SELBEVO.Crypto
 
         public DateTime GetServerTimeUTC()
         {
-            var result = session.CallRPCStr("BEHOEP7 UTC", null);
+            var result = session.CallRPCStr(Constants.RPC.ServerTimeUTC, null);
             // Parsed with the current culture; EvaluateCertificate and DaysUntilCertExpiration
             // treat the result as UTC.
             return DateTime.Parse(result);
