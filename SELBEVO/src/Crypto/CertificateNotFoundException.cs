@@ -4,16 +4,17 @@
  * The parameterless and inner-exception forms share one default message.
  */
 using System;
+using SELBEVO.Common;
 
 namespace SELBEVO.Crypto
 {
     public class CertificateNotFoundException : CertificateValidityException
     {
-        public CertificateNotFoundException() : base("Your signing certificate could not be located. Please insert the device containing your signing certificate and try again.")
+        public CertificateNotFoundException() : base(Constants.Message.Certificate.NotFound)
         {
         }
 
-        public CertificateNotFoundException(Exception innerException) : base("Your signing certificate could not be located. Please insert the device containing your signing certificate and try again.", innerException)
+        public CertificateNotFoundException(Exception innerException) : base(Constants.Message.Certificate.NotFound, innerException)
         {
         }
 

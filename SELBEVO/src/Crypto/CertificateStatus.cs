@@ -6,25 +6,26 @@
  */
 using System.Security.Cryptography.X509Certificates;
 
+using SELBEVO.Common;
 using SELBEVO.Validation;
 
 namespace SELBEVO.Crypto
 {
     public class CertificateStatus : ValidatingObject
     {
-        [Validation(true, "Your signing certificate is expired as of {0}. Please contact your Credentialing administrator.", false, "ExpirationDate")]
+        [Validation(true, Constants.Message.Certificate.Expired, false, "ExpirationDate")]
         public bool Expired { get; set; }
 
-        [Validation(true, "Your signing certificate will not become active until {0}. Please contact your Credentialing administrator.", false, "ActivationDate")]
+        [Validation(true, Constants.Message.Certificate.NotYetActive, false, "ActivationDate")]
         public bool NotActivatedYet { get; set; }
 
-        [Validation(true, "Your signing certificate has been modified and is no longer valid. Please contact your Credentialing administrator.", false, null)]
+        [Validation(true, Constants.Message.Certificate.Tampered, false, null)]
         public bool Tampered { get; set; }
 
-        [Validation(null, "Your signing certificate could not be located. Please insert the device containing your signing certificate and try again.", false, null)]
+        [Validation(null, Constants.Message.Certificate.NotFound, false, null)]
         public X509Certificate2 Cert { get; set; }
 
-        [Validation(null, "{0}", true, "ServerError")]
+        [Validation(null, Constants.Message.Certificate.ExternalErrorMessage, true, "ServerError")]
         public string ServerError { get; set; }
 
         public string ExpirationDate { get; set; }

@@ -73,7 +73,7 @@ namespace SELBEVO.Crypto
             {
                 // A timeout may arrive directly or wrapped in a TargetInvocationException; both
                 // give Timeout.
-                NotificationService.Notify("PIN entry has timed out.", "PIN Prompt Expired", NotificationType.Warning);
+                NotificationService.Notify(Constants.Message.Error.PinEntryTimeout, "PIN Prompt Expired", NotificationType.Warning);
                 return Core.AuthenticationStatus.Timeout;
             }
             catch (Exception ex)

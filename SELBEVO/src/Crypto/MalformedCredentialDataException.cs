@@ -3,13 +3,14 @@
  * message asks the user to contact their administrator.
  */
 using System;
+using SELBEVO.Common;
 using System.Security.Cryptography.X509Certificates;
 
 namespace SELBEVO.Crypto
 {
     class MalformedCredentialDataException : Exception
     {
-        public MalformedCredentialDataException(string message = "Your EPCS profile has corrupt or missing certificate information. Please coordinate with your credentialing administrator to fix this issue with your credentials.") : base(message)
+        public MalformedCredentialDataException(string message = Constants.Message.Error.MalformedCredentialDataMessage) : base(message)
         {
         }
     }

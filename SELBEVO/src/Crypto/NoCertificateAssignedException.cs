@@ -3,12 +3,13 @@
  * to contact an administrator.
  */
 using System;
+using SELBEVO.Common;
 
 namespace SELBEVO.Crypto
 {
     public class NoCertificateAssignedException : Exception
     {
-        public NoCertificateAssignedException(string message = "You do not have a signing certificate assigned. Please contact your credentialing administrator for assistance.") : base(message)
+        public NoCertificateAssignedException(string message = Constants.Message.Certificate.NoCertAssigned) : base(message)
         {
         }
     }

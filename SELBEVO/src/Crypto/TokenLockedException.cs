@@ -3,12 +3,13 @@
  * user their certificate is locked.
  */
 using System;
+using SELBEVO.Common;
 
 namespace SELBEVO.Crypto
 {
     public class TokenLockedException : Exception
     {
-        public TokenLockedException(string message = "The maximum number of unsuccessful PIN entry attempts has been exceeded and your signing certificate is locked. Please contact your Credentialing administrator.") : base(message)
+        public TokenLockedException(string message = Constants.Message.Certificate.TokenLocked) : base(message)
         {
         }
     }

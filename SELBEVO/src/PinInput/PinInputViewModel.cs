@@ -216,7 +216,7 @@ namespace SELBEVO.PinInput
 
                 var result = e.Result as CryptoInfo;
 
-                StatusMessage = "Successfully verified signing certificate";
+                StatusMessage = Constants.Message.AuthStatus.Successful;
                 // The callback may close the dialog; UiEnabled is still reset by the finally block
                 // afterwards.
                 CloseCallback.Execute(result);
@@ -225,33 +225,33 @@ namespace SELBEVO.PinInput
             {
                 IncorrectPinEntryDetected = true;
                 IncorrectPinEntered?.Invoke(this, EventArgs.Empty);
-                StatusMessage = "PIN was incorrect. Please try again";
+                StatusMessage = Constants.Message.AuthStatus.IncorrectPin;
             }
             catch (CryptographicException ex) when (ex.Message.Trim() == "No media in drive.")
             {
-                StatusMessage = "Token was removed...";
+                StatusMessage = Constants.Message.AuthStatus.TokenRemoved;
                 // Unlike the wrong-PIN case, device removal and lockout throw out of this handler
                 // on the UI thread instead of letting the user retry.
-                throw new CertificateNotFoundException("The device containing the certificate was removed before validation could complete.");
+                throw new CertificateNotFoundException(Constants.Message.Error.TokenRemovedMessage);
             }
             catch (CryptographicException ex) when (ex.Message.Trim() == "The action was cancelled by the user.")
             {
-                StatusMessage = "Canceling...";
+                StatusMessage = Constants.Message.AuthStatus.Canceled;
                 // A cancel from the provider's own prompt closes the dialog with a null result,
                 // the same as the Cancel button.
                 CancelCommand.Execute(null);
             }
             catch (CryptographicException ex) when (ex.Message.Contains("The card cannot be accessed because the maximum number of PIN entry attempts has been reached."))
             {
-                StatusMessage = "Device is locked";
-                throw new TokenLockedException("The maximum number of unsuccessful PIN entry attempts has been exceeded and your signing certificate is locked. Please contact your Credentialing administrator.");
+                StatusMessage = Constants.Message.AuthStatus.DeviceLocked;
+                throw new TokenLockedException(Constants.Message.Certificate.TokenLocked);
             }
             catch (CryptographicException ex) when (ex.Message.Contains("The specified smart card name is not recognized") || ex.Message.Contains("The handle is invalid"))
             {
-                StatusMessage = "Reinsert signing device and try again";
+                StatusMessage = Constants.Message.AuthStatus.ReinsertTryAgain;
                 // This case keeps the dialog open so the user can reinsert the device and submit
                 // again.
-                NotificationService.Notify("There was a problem locating your signing certificate.\n\nPlease remove your signing token/smart card, re-insert it, and try again", "Unable to locate device", NotificationType.Error);
+                NotificationService.Notify(Constants.Message.Error.DeviceMissingMessage, Constants.Message.Error.DeviceMissingTitle, NotificationType.Error);
             }
             finally
             {

@@ -100,10 +100,10 @@ namespace SELBEVO.Validation
             var joinMessages = string.Join(Environment.NewLine, allMessages.ToArray());
 
             // If there's more than one message, move the standard contact message to the end of the text
-            if (allMessages.Count(x => x.Contains("Please contact your Credentialing administrator.")) > 1)
+            if (allMessages.Count(x => x.Contains(Constants.Message.Certificate.ContactCredAdmin)) > 1)
             {
-                joinMessages = joinMessages.Replace("Please contact your Credentialing administrator.", string.Empty);
-                joinMessages += Environment.NewLine + "Please contact your Credentialing administrator.";
+                joinMessages = joinMessages.Replace(Constants.Message.Certificate.ContactCredAdmin, string.Empty);
+                joinMessages += Environment.NewLine + Constants.Message.Certificate.ContactCredAdmin;
             }
 
             return joinMessages;
